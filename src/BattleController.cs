@@ -211,7 +211,7 @@ public class BattleController : MonoBehaviour
     }
     public GameObject SpawnLootObject(GameObject lootSpawner, GameObject lootObject)
     {
-        return null;
+        return Instantiate(lootObject, lootSpawner.transform.position, Quaternion.Euler(Vector3.zero));
     }
 
     #endregion Containers and loot
@@ -618,6 +618,7 @@ public class BattleController : MonoBehaviour
                 ZombieSpeedModificator = currentMission.ZombieSpeedModificator;
                 PlayerDataHandler.LastDifficulty = int.Parse(currentMission.DifficultyName);
                 PlayerDataHandler.LastPlayerHPModifier = currentMission.PlayerHPModificator;
+                PlayerDataHandler.LastPlayerDamageModifier = currentMission.PlayerDamageModificator;
                 PlayerDataHandler.LastZombieHPModifier = currentMission.ZombieHPModificator;
                 PlayerDataHandler.LastZombieDamageModifier = currentMission.ZombieDamageModificator;
                 PlayerDataHandler.LastZombieSpeedModifier = currentMission.ZombieSpeedModificator;

@@ -222,7 +222,7 @@ public class Enemy : MonoBehaviour {
                 animationNumber = 3;
             }
         }
-        if (BattleController.Instance.Player.currentWeapon == PlayerCharacter.CurrentWeapon.Baton) {
+        if (BattleController.Instance.Player.currentWeapon == PlayerWeaponType.Meele) {
             int animationBreakerForGun = UnityEngine.Random.Range(1, 4);
             if (animationBreakerForGun <= 2) {
                 animationNumber = 4;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Purchasing;
 using System;
-using UnityEngine.Purchasing.Security;
 
 public class IAPManager : MonoBehaviour, IStoreListener
 {

@@ -22,7 +22,7 @@ public class MissionChooser : ScriptableObject {
 			return true;
 
 		foreach (int i in Missions[missionNumber].PreviousMissionsRequiredToStart) {
-			if (PlayerPrefs.GetString(Missions [missionNumber].name + "_mission") != "Completed")
+			if (PlayerPrefs.GetString(Missions [i].name + "_mission") != "Completed")
 				return false;		
 		}
 		return true;

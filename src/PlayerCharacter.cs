@@ -325,7 +325,7 @@ public class PlayerCharacter : MonoBehaviour
                 // The hand sprites are toggled by alpha rather than by deactivation: the set
                 // matching the weapon's hand count is shown at alpha 1 and the other hidden at
                 // alpha 0.
-                if (PlayerWeapons[currentWeaponIndex].WeaponHand == WeaponHand.One)
+                if (PlayerWeapons[currentWeaponIndex].WeaponHand == RangeWeaponHand.OneHanded)
                 {
                     TwoHandsLeft.color = new Color(1, 1, 1, 0);
                     TwoHandsRight.color = new Color(1, 1, 1, 0);
@@ -506,7 +506,7 @@ public class PlayerCharacter : MonoBehaviour
 
             rangeWeaponVisual.gameObject.SetActive(true);
             meeleWeaponVisual.gameObject.SetActive(false);
-            if (PlayerWeapons[currentWeaponIndex].WeaponHand == WeaponHand.One)
+            if (PlayerWeapons[currentWeaponIndex].WeaponHand == RangeWeaponHand.OneHanded)
             {
 
 
@@ -582,7 +582,7 @@ public class PlayerCharacter : MonoBehaviour
         {
             rangeWeaponVisual.gameObject.SetActive(true);
             meeleWeaponVisual.gameObject.SetActive(false);
-            if (directWeapon.WeaponHand == WeaponHand.One)
+            if (directWeapon.WeaponHand == RangeWeaponHand.OneHanded)
             {
 
 

@@ -31,8 +31,8 @@ public class ShopBoostItem : MonoBehaviour
 
     public void OnClickBuy()
     {
-        // Only Soft spends gold; every other currency value spends hard currency.
-        if (Currency == PlayerCurrency.Soft)
+        // Only Gold spends gold; every other currency value spends hard currency.
+        if (Currency == PlayerCurrency.Gold)
         {
             if (PlayerDataHandler.SpendSomeGold(Cost))
             {

@@ -163,7 +163,7 @@ public class ShopWindow : MonoBehaviour {
 	/// </summary>
 	public void OnClickBuyWeapon()
 	{
-		if (currentWeaponCurrency == PlayerCurrency.gold) {
+		if (currentWeaponCurrency == PlayerCurrency.Gold) {
 			if (PlayerDataHandler.SpendSomeGold (currentWeaponPrice)) {
 				PlayerDataHandler.BuyGun (currentWeaponNumber);
 				ButtonBuyWeapon.SetActive (false);

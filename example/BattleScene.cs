@@ -1,0 +1,7 @@
+namespace Example
+{
+    public static class BattleScene
+    {
+        public static void Build() { }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Example
+{
+    public static class MapScene
+    {
+        public static void Build() { }
+    }
+}

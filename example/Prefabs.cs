@@ -1,0 +1,7 @@
+namespace Example
+{
+    public static class Prefabs
+    {
+        public static void Register() { }
+    }
+}

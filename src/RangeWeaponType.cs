@@ -1,0 +1,9 @@
+/// <summary>
+/// Firing behaviour of a gun: its sound, animation and bullet count.
+/// </summary>
+public enum RangeWeaponType
+{
+    Pistol,
+    Automatic,
+    Shotgun
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// Each test starts from a fresh engine and PlayerPrefs.DeleteAll(), with the prefabs and scenes
+    /// registered as example/ builds them, and drives the game with the player's typed commands.
+    /// </summary>
+    public abstract class GameTest
+    {
+        protected GameTest()
+        {
+            Host.Reset();
+            PlayerPrefs.DeleteAll();
+            UnityEngine.Random.InitState(1);
+            Scenes.Register();
+        }
+
+        /// <summary>Loads the map as the phone does on launch.</summary>
+        protected void StartMap()
+        {
+            Host.LoadScene(0);
+            Host.Frame();
+        }
+
+        /// <summary>Loads the battle on a mission, as Play does after saving LevelToLoad.</summary>
+        protected void StartBattle(int mission)
+        {
+            PlayerPrefs.SetInt("LevelToLoad", mission);
+            Host.LoadScene(2);
+            Host.Frame();
+        }
+
+        protected static string Do(params string[] commands)
+        {
+            return string.Join("\n", commands.Select(Commands.Run));
+        }
+
+        /// <summary>The text of a Text or UILabel object as the screen shows it.</summary>
+        protected static string Screen(string name)
+        {
+            GameObject go = Host.Find(name);
+            if (go == null)
+                return null;
+            var text = go.GetComponent<UnityEngine.UI.Text>();
+            return text != null ? text.text : go.GetComponent<UILabel>().text;
+        }
+
+        protected static void NoErrors()
+        {
+            Assert.Empty(Host.Exceptions);
+        }
+    }
+}
