@@ -14,6 +14,7 @@ namespace Example
             Console.OutputEncoding = System.Text.Encoding.UTF8;
             Scenes.Register();
             Host.LoadScene(0);
+            Host.Frame();
             string line;
             while ((line = Console.ReadLine()) != null)
             {

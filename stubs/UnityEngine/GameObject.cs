@@ -119,9 +119,12 @@ namespace UnityEngine
         /// <summary>Calls the named method on every script of this object, as a button's reference does.</summary>
         public void SendMessage(string methodName)
         {
+            bool received = false;
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour mb && !c.destroyed)
-                    Host.Invoke(mb, methodName);
+                    received |= Host.Invoke(mb, methodName);
+            if (!received)
+                Debug.LogError("SendMessage " + methodName + " has no receiver on " + name + "!");
         }
     }
 
