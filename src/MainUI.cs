@@ -146,7 +146,6 @@ public class MainUI : MonoBehaviour
                 break;
             case MissionQuest.Boss:
                 qname = info.ToString();
-                qname = "ATTENTION, EMPTY";
                 break;
             case MissionQuest.Loot:
                 qname = info.ToString() + " / " + additional.ToString();

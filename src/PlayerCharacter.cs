@@ -447,8 +447,7 @@ public class PlayerCharacter : MonoBehaviour
             return;
         }
 
-        // canAttackMeele is never cleared in this class, so only cantPerform and the running-combo
-        // flag gate attacks.
+        // canAttackMeele is cleared for the 1 s cooldown that follows each combo.
         if(!canAttackMeele)
         {
             return;
@@ -484,6 +483,7 @@ public class PlayerCharacter : MonoBehaviour
 
     IEnumerator meeleAttackInterval()
     {
+        canAttackMeele = false;
         yield return new WaitForSeconds(1f);
         canAttackMeele = true;
     }

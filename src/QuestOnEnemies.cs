@@ -35,11 +35,11 @@ public class QuestOnEnemies : QuestBase
 
     void OnEnemyKilled(Enemy enemy)
     {
-        // Keeps counting after the target is reached, so extra kills after the goal spawn another
-        // boss each.
+        // Keeps counting after the target is reached, but only the kill that reaches it finishes the
+        // quest or spawns the final boss.
         currentZombiesKilled++;
         MainUI.Instance.SetQuestInfo(currentZombiesKilled, ZombiesToKill);
-        if (currentZombiesKilled>=ZombiesToKill)
+        if (currentZombiesKilled==ZombiesToKill)
         {
             if (FinalBossSpawnAfterEnd)
             {
