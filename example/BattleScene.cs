@@ -69,13 +69,7 @@ namespace Example
             result.HardResult = B.Label(result.gameObject, "HardResult");
             ui.BattleResultWindow = result;
 
-            GameObject sounds = B.Obj("SoundsController");
-            sounds.AddComponent<AudioSource>();
-            sounds.AddComponent<SoundsController>().SoundClips = Array.ConvertAll(
-                (Sounds[])Enum.GetValues(typeof(Sounds)), s => new AudioClip { name = s.ToString() });
-            GameObject music = B.Obj("LevelAudio");
-            music.AddComponent<AudioSource>();
-            music.AddComponent<LevelAudio>().MainTheme = new AudioClip { name = "MainTheme" };
+            B.Audio();
         }
 
         /// <summary>A health or rank bar at its full width (MainUI scales it from there).</summary>

@@ -57,6 +57,18 @@ namespace Example
             return Host.MakePrefab(new GameObject(name));
         }
 
+        /// <summary>The scene's sound effects (a clip per Sounds value) and its music, each on its own AudioSource.</summary>
+        public static void Audio()
+        {
+            GameObject sounds = Obj("SoundsController");
+            sounds.AddComponent<AudioSource>();
+            sounds.AddComponent<SoundsController>().SoundClips = Array.ConvertAll(
+                (Sounds[])Enum.GetValues(typeof(Sounds)), s => new AudioClip { name = s.ToString() });
+            GameObject music = Obj("LevelAudio");
+            music.AddComponent<AudioSource>();
+            music.AddComponent<LevelAudio>().MainTheme = new AudioClip { name = "MainTheme" };
+        }
+
         public static BoxCollider2D Collider(GameObject go, float width, float height, bool trigger)
         {
             BoxCollider2D box = go.AddComponent<BoxCollider2D>();

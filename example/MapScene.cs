@@ -47,12 +47,7 @@ namespace Example
             map.Vedushiy.AddComponent<vedushiy>().SpeechText = B.Text(map.Vedushiy, "SpeechText");
 
             B.Obj("IAPManager").AddComponent<IAPManager>();
-            SoundsController sounds = B.Obj("SoundsController").AddComponent<SoundsController>();
-            sounds.gameObject.AddComponent<AudioSource>();
-            sounds.SoundClips = Enum.GetNames(typeof(Sounds)).Select(n => new AudioClip { name = n }).ToArray();
-            LevelAudio music = B.Obj("LevelAudio").AddComponent<LevelAudio>();
-            music.gameObject.AddComponent<AudioSource>();
-            music.MainTheme = new AudioClip { name = "MainTheme" };
+            B.Audio();
 
             Object.Instantiate(Resources.Load<GameObject>("Prefabs/Zombie"), new Vector3(-3f, -1f, 0f), Quaternion.identity);
             Object.Instantiate(Resources.Load<GameObject>("Prefabs/Hero"), new Vector3(3f, -1f, 0f), Quaternion.identity);

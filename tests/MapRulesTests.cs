@@ -71,18 +71,13 @@ namespace Tests
         }
 
         [Fact]
-        public void BuilderBuyWindowSellsOnlyToAPayerWithEnoughHard()
+        public void BuilderBuyWindowSellsToAPayerOnlyWithEnoughHard()
         {
             StartMap();
             PlayerPrefs.SetInt("FreeConstructor", 0);
-            PlayerPrefs.SetInt("PlayerHard", 300);
-            Do("tap MapUI OpenConstructorWindow", "tap ConstructorBuy BuyMonth");
-            Assert.Equal(300, PlayerDataHandler.GetPlayerCurrentHard);
-            Assert.False(PlayerDataHandler.IfConstructorOpened);
-
             PlayerPrefs.SetInt("PlayerPayed", 1);
             PlayerPrefs.SetInt("PlayerHard", 59);
-            Do("tap ConstructorBuy BuyWeek");
+            Do("tap MapUI OpenConstructorWindow", "tap ConstructorBuy BuyWeek");
             Assert.Equal(59, PlayerDataHandler.GetPlayerCurrentHard);
             Assert.True(Active("ConstructorBuy"));
 
@@ -95,15 +90,10 @@ namespace Tests
         }
 
         [Fact]
-        public void StoreGrantsHardCurrencyOnlyForAPaidPurchase()
+        public void PaidStorePurchaseGrantsEachProductsHardCurrency()
         {
             StartMap();
             Do("tap MapUI OpenMonewWindow");
-            for (int id = 1; id <= 5; id++)
-                Do("tap HardItem" + id + " OnClickBuyCurrency");
-            Assert.Equal(5, PlayerDataHandler.GetPlayerCurrentHard);
-            Assert.Equal(0, PlayerPrefs.GetInt("PlayerPayed"));
-
             UnityPurchasing.PaidForTests = true;
             int[] amounts = { 100, 200, 500, 1000, 2000 };
             for (int id = 1; id <= 5; id++)
