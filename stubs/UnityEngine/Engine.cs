@@ -166,7 +166,6 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get { return 1920; } }
         public static int height { get { return 1080; } }
     }
 
@@ -183,10 +182,9 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1f;
         public Vector2 position { get { return transform.position; } set { transform.position = new Vector3(value.x, value.y, transform.position.z); } }
         /// <summary>A force over one physics step of 0.02 s.</summary>
-        public void AddForce(Vector2 force) { velocity += force * (0.02f / mass); }
+        public void AddForce(Vector2 force) { velocity += force * 0.02f; }
     }
 
     public class Collider2D : Behaviour
@@ -265,8 +263,6 @@ namespace UnityEngine
             if (isPlaying && !mute)
                 Console.WriteLine("[звук] " + clip.name + (loop ? " (по кругу)" : string.Empty));
         }
-
-        public void Stop() { isPlaying = false; }
 
         public void PlayOneShot(AudioClip oneShot)
         {
