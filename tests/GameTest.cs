@@ -17,6 +17,7 @@ namespace Tests
         protected GameTest()
         {
             Host.Reset();
+            UnityEngine.Purchasing.UnityPurchasing.PaidForTests = false;
             PlayerPrefs.DeleteAll();
             UnityEngine.Random.InitState(1);
             Scenes.Register();

@@ -142,7 +142,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Forgets everything: objects, scenes, prefabs, cached resources, time, input, the SDK stand-ins' state.</summary>
+        /// <summary>Forgets everything: objects, scenes, prefabs, cached resources, time, input, ads and leaderboards.</summary>
         public static void Reset()
         {
             foreach (GameObject root in Roots().ToList())
@@ -166,7 +166,6 @@ namespace UnityEngine
             Time.deltaTime = 0f;
             Advertisements.Advertisement.isInitialized = false;
             PlayGamesScript.boards.Clear();
-            Purchasing.UnityPurchasing.PaidForTests = false;
         }
 
         // ---- objects ----
