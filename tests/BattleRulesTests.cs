@@ -219,6 +219,9 @@ namespace Tests
             Assert.Equal(6, zombie.HP);
             Kill(zombie);
             Assert.Equal(10.1f, PlayerPrefs.GetFloat("Hero_Rang"), 3);
+            Do("wait 15");
+            Assert.Equal(1, Hero.DamageIncreaser);
+            Assert.True(Hero.canIncreaseDefence);
             NoErrors();
         }
 
@@ -232,6 +235,9 @@ namespace Tests
             Enemy zombie = Zombie(4f);
             Do("press AttackRange", "wait 0.2");
             Assert.Equal(30 + 4 - (10 + 6), zombie.HP);
+            for (int i = 0; i < 600 && Screen("HP") == "132"; i++)
+                Host.Frame();
+            Assert.Equal((132 - (10 + 3)).ToString(), Screen("HP"));
 
             StartBattle(666);
             Assert.Equal(3, PlayerDataHandler.LastDifficulty);

@@ -204,12 +204,14 @@ namespace Tests
             Assert.Equal("heal50B 1, speedB 1, cart1B 0", BoostButtons());
             Assert.Equal(1, PlayerDataHandler.GetPlayerBoostCount((int)BoostType.Heal50));
             Assert.Equal(1, Count("HealEffect(Clone)"));
+            Do("tap MainUI OnClickBoost1");
+            Assert.Equal("102", Screen("HP"));
             float speed = Hero.Speed;
             Do("tap MainUI OnClickBoost2");
             Assert.Equal(speed * 1.5f, Hero.Speed, 3);
             Do("tap MainUI OnClickBoost3");
             Assert.Equal("150", Screen("Ammo"));
-            Assert.Equal("heal50B 1, speedB 0, cart1B 0", BoostButtons());
+            Assert.Equal("heal50B 0, speedB 0, cart1B 0", BoostButtons());
             Do("wait 15");
             Assert.Equal(speed, Hero.Speed, 3);
             NoErrors();
@@ -293,6 +295,9 @@ namespace Tests
             WalkUntilResult(15);
             Assert.InRange(Hero.transform.position.x, 27f, 30f);
             Assert.Equal("победа!", Screen("Result"));
+            Assert.Equal("3", Screen("ZombiesResult"));
+            Assert.Equal(3, PlayerPrefs.GetInt("KilledZombie"));
+            Assert.Equal(3, PlayGamesScript.BestScore("LEADERBOARD_ZOMBIES_ID"));
             NoErrors();
         }
 

@@ -430,7 +430,8 @@ namespace Tests
             Assert.Equal(395, PlayerDataHandler.GetPlayerCurrentHard);
             Assert.False(Active("ConstructorBuy"));
             Assert.True(Active("Constructor(Clone)"));
-            Assert.True(PlayerDataHandler.IfConstructorOpened);
+            var end = new DateTime(long.Parse(PlayerPrefs.GetString("ConstructorPurchaseEnd")), DateTimeKind.Utc);
+            Assert.InRange((end - DateTime.UtcNow).TotalDays, 0.99, 1);
         }
 
         [Fact]
