@@ -18,9 +18,9 @@ namespace Example
         }
 
         /// <summary>A child object holding one component T.</summary>
-        public static T Child<T>(GameObject parent, string name, bool active = true) where T : Component
+        public static T Child<T>(GameObject parent, string name) where T : Component
         {
-            return Obj(name, parent, active).AddComponent<T>();
+            return Obj(name, parent).AddComponent<T>();
         }
 
         public static Text Text(GameObject parent, string name, string text = "")
@@ -69,12 +69,11 @@ namespace Example
             music.AddComponent<LevelAudio>().MainTheme = new AudioClip { name = "MainTheme" };
         }
 
-        public static BoxCollider2D Collider(GameObject go, float width, float height, bool trigger)
+        public static void Collider(GameObject go, float width, float height, bool trigger)
         {
             BoxCollider2D box = go.AddComponent<BoxCollider2D>();
             box.size = new Vector2(width, height);
             box.isTrigger = trigger;
-            return box;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,6 +15,14 @@ namespace Example
     /// </summary>
     public static class MapScene
     {
+        /// <summary>The scene's buttons that call into a hidden object, each with the shown window that carries it.</summary>
+        public static readonly Dictionary<string, string> HiddenTargets = new Dictionary<string, string>
+        {
+            { "CityWindow OnClickUnlockCurrentMission", "MissionOpener" },
+            { "LivesWindow OpenWindow", "LivesShop" },
+            { "AboutUs OpenWindow", "Settings" },
+        };
+
         public static void Build()
         {
             MapUI ui = B.Obj("MapUI").AddComponent<MapUI>();
@@ -26,6 +35,7 @@ namespace Example
             ui.LoadingLabel = B.Text(ui.LoadingObj, "LoadingLabel");
             ui.BroObj = B.Obj("BroObj", root, false);
             ui.BroText = B.Text(ui.BroObj, "BroText");
+            ui.shopBro = true;
             ui.GoldADSReward = 300;
             ui.HardADSReward = 1;
             ui.Windows = B.Obj("Windows", root);

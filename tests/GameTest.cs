@@ -38,9 +38,14 @@ namespace Tests
             Host.Frame();
         }
 
+        /// <summary>Typed commands; each but show must be one a player can make (no refusal line).</summary>
         protected static string Do(params string[] commands)
         {
-            return string.Join("\n", commands.Select(Commands.Run));
+            string[] outputs = commands.Select(Commands.Run).ToArray();
+            for (int i = 0; i < commands.Length; i++)
+                if (commands[i] != "show")
+                    Assert.Equal(string.Empty, outputs[i]);
+            return string.Join("\n", outputs);
         }
 
         /// <summary>The text of a Text or UILabel object as the screen shows it.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Example;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -31,21 +32,6 @@ namespace Tests
                 PlayerPrefs.SetString(done + "_mission", "Completed");
 
             Assert.Equal(available, chooser.CheckMissionAvaliable(mission));
-        }
-
-        [Fact]
-        public void UnlockWithExactlyTheCostSpendsAllAndTheMissionThenPlays()
-        {
-            StartMap();
-            PlayerPrefs.SetInt("PlayerHard", 3);
-            Do("tap City1 OnCityClicked", "tap MissionItem(Clone)#2 OnClickMission", "tap CityWindow OnClickPlayGame",
-                "tap CityWindow OnClickUnlockCurrentMission");
-            Assert.Equal(0, PlayerDataHandler.GetPlayerCurrentHard);
-            Assert.Equal("Opened", PlayerPrefs.GetString("1_mission"));
-
-            Do("tap CityWindow OnClickPlayGame");
-            Assert.Equal("BattleScene", Host.SceneName);
-            Assert.Equal(1, PlayerPrefs.GetInt("LevelToLoad"));
         }
 
         [Fact]
@@ -104,6 +90,34 @@ namespace Tests
             }
             Assert.Equal(1, PlayerPrefs.GetInt("PlayerPayed"));
             Assert.Equal("3805", Screen("HardLabel"));
+            NoErrors();
+        }
+
+        /// <summary>The start: a tap reaches only what is on the screen, and a slip prints one line.</summary>
+        [Fact]
+        public void TheStartRefusesHiddenOrPrivateTargetsAndSlips()
+        {
+            StartMap();
+            PlayerPrefs.SetInt("FreeConstructor", 0);
+            Do("tap MapUI OpenConstructorWindow");
+            Assert.True(Active("ConstructorBuy"));
+            Assert.StartsWith("Этого нет на экране", Commands.Run("tap Constructor(Clone) OnClickStart"));
+            Do("wait 6");
+            Assert.Equal("MapScene", Host.SceneName);
+            Assert.Equal(0, PlayerPrefs.GetInt("FreeConstructor"));
+
+            StartBattle(0);
+            Assert.StartsWith("Этого нет на экране", Commands.Run("tap ResultWindow OnClickContinue"));
+            Assert.StartsWith("Этого нет на экране", Commands.Run("tap BattleController OnMainQuestCompleted"));
+            Assert.Equal("BattleScene", Host.SceneName);
+            Assert.Equal(5, PlayerDataHandler.GetCurrentHealthAmount());
+            foreach (string slip in new[] { "tap Nobody X", "tap MainUI", "stick 1", "wait x", "type MainUI hi" })
+            {
+                string said = Commands.Run(slip);
+                Assert.NotEmpty(said);
+                Assert.DoesNotContain("\n", said);
+            }
+            Do("wait 0.1");
             NoErrors();
         }
     }

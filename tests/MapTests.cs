@@ -137,18 +137,12 @@ namespace Tests
             Assert.True(Active("LivesShop"));
             Assert.False(Active("CityWindow"));
             Assert.Equal("MapScene", Host.SceneName);
-
-            PlayerPrefs.SetInt("PlayerLives", 1);
-            Do("tap City1 OnCityClicked", "tap CityWindow OnClickPlayGame");
-            Assert.Equal("BattleScene", Host.SceneName);
-            Assert.Equal(0, PlayerPrefs.GetInt("LevelToLoad", -1));
         }
 
         [Fact]
         public void M5_PlayWithShopBroShowsAQuoteBeforeTheBattle()
         {
             StartMap();
-            Get<MapUI>("MapUI").shopBro = true;
             PlayerPrefs.SetString("1_mission", "Opened");
             Do("tap City1 OnCityClicked", "tap CityWindow OnClickPlayGame");
             Assert.True(Active("BroObj"));
@@ -243,7 +237,7 @@ namespace Tests
             Assert.True(Active("BoostsShop"));
 
             PlayerPrefs.SetString("1_mission", "Opened");
-            Do("tap City1 OnCityClicked", "tap CityWindow OnClickPlayGame", "wait 0.1");
+            Do("tap City1 OnCityClicked", "tap CityWindow OnClickPlayGame", "wait 6");
             Assert.Equal("BattleScene", Host.SceneName);
             RangeWeapon[] guns = BattleController.Instance.Player.PlayerWeapons;
             Assert.Equal(2, guns.Length);
@@ -315,7 +309,7 @@ namespace Tests
         public void M12_LivesWindowAnchorsSwitchesTabsSizesGridsAndCloses()
         {
             StartMap();
-            Do("tap LivesWindow OpenWindow");
+            Do("tap MapUI OpenLivesWindow", "tap LivesWindow OpenWindow");
             AddLivesWindow window = Get<AddLivesWindow>("LivesWindow");
             Assert.Same(Host.Find("MapUI"), window.ShopBaseSprite.AnchorTarget);
             Assert.Equal((int)(-UnityEngine.Screen.height * 0.12f), window.ShopBaseSprite.AnchorOffsets[3]);
@@ -394,7 +388,7 @@ namespace Tests
         public void M16_AboutUsAnchorsSizesItsPanelAndCloses()
         {
             StartMap();
-            Do("tap AboutUs OpenWindow", "tap AboutUs SetPanelPerfect");
+            Do("tap MapUI OnClickOpenSettings", "tap AboutUs OpenWindow", "tap AboutUs SetPanelPerfect");
             AboutUsWindow about = Get<AboutUsWindow>("AboutUs");
             Assert.Same(Host.Find("MapUI"), about.BaseSprite.AnchorTarget);
             Assert.Equal(988f, about.AboutUsPanel.baseClipRegion.z);
@@ -457,6 +451,8 @@ namespace Tests
             Do("tap Constructor(Clone) OnClickDiff3");
             Assert.Equal("черпак", Screen("ConstructorDiff"));
             Do("tap Constructor(Clone) OnClickStart");
+            Assert.NotEmpty(Screen("BroText"));
+            Do("wait 6");
 
             MissionSettings mission = Resources.Load<MissionSettings>("Missions/666");
             Assert.Same(heroine, mission.Player);

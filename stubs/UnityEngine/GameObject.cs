@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -76,6 +77,11 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(c) && !c.destroyed)
                     return c;
             return null;
+        }
+
+        public T[] GetComponents<T>() where T : class
+        {
+            return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
         }
 
         public T GetComponentInChildren<T>() where T : class
