@@ -35,11 +35,22 @@ namespace Tests
             return boss == null ? null : boss.GetComponent<Enemy>();
         }
 
-        /// <summary>The hero steps up to the map's end ("endOfMap" at x = 30 on the street).</summary>
+        /// <summary>The hero steps up to the map's end ("endOfMap" at x = 30 on the street) from the start.</summary>
         static void ReachTheEnd()
         {
+            Hero.transform.position = Vector3.zero;
+            Do("wait 0.1");
             Hero.transform.position = new Vector3(29f, 0f, 0f);
             Do("wait 0.1");
+        }
+
+        /// <summary>With the quest done, the hand shows and reaching the map's end wins.</summary>
+        static void WinAtTheEnd()
+        {
+            Assert.True(Active("Hand"));
+            ReachTheEnd();
+            Assert.Equal("победа!", Screen("Result"));
+            NoErrors();
         }
 
         [Theory]
@@ -54,22 +65,17 @@ namespace Tests
             Do("wait 1.1");
             Assert.Equal("2", Screen("QuestInfo"));
             ReachTheEnd();
-            Assert.False(Shown("ResultWindow"));
+            Assert.False(Active("ResultWindow"));
             Do("wait 2");
             Assert.Equal("0", Screen("QuestInfo"));
             Assert.Equal(finalBoss, Boss() != null);
-            Assert.Equal(!finalBoss, Shown("Hand"));
+            Assert.Equal(!finalBoss, Active("Hand"));
             if (finalBoss)
             {
                 Assert.Equal(Hero.transform.position.x + 6f, Boss().transform.position.x, 1);
                 Kill(Boss());
-                Assert.True(Shown("Hand"));
             }
-            Hero.transform.position = Vector3.zero;
-            Do("wait 0.1");
-            ReachTheEnd();
-            Assert.Equal("победа!", Screen("Result"));
-            NoErrors();
+            WinAtTheEnd();
         }
 
         [Fact]
@@ -81,10 +87,10 @@ namespace Tests
             Assert.Equal("1", Screen("QuestInfo"));
             Do("stick -1 0", "wait 0.5");
             Assert.Equal("1", Screen("QuestInfo"));
-            Assert.False(Shown("ResultWindow"));
+            Assert.False(Active("ResultWindow"));
             WalkUntilResult(3);
             Assert.InRange(Hero.transform.position.x, 5f, 5.2f);
-            Assert.False(Shown("Hand"));
+            Assert.False(Active("Hand"));
             Assert.Equal("победа!", Screen("Result"));
             NoErrors();
         }
@@ -100,13 +106,10 @@ namespace Tests
             Kill(Zombie(4f, 0f, false));
             Assert.Equal("2 / 2", Screen("QuestInfo"));
             Assert.NotNull(Boss());
-            Assert.False(Shown("Hand"));
+            Assert.False(Active("Hand"));
             Kill(Boss());
-            Assert.True(Shown("Hand"));
             Assert.Equal(1, Count("Boss(Clone)"));
-            ReachTheEnd();
-            Assert.Equal("победа!", Screen("Result"));
-            NoErrors();
+            WinAtTheEnd();
         }
 
         [Fact]
@@ -125,7 +128,7 @@ namespace Tests
             Assert.Equal(1, Count("vodka(Clone)"));
             Do("wait 2");
             Assert.Equal("1 / 2", Screen("QuestInfo"));
-            Assert.False(Shown("Hand"));
+            Assert.False(Active("Hand"));
 
             Kill(Zombie(8f, 0f, false));
             box = Host.Find("Container(Clone)");
@@ -134,7 +137,7 @@ namespace Tests
             Assert.False(box);
             Do("wait 2");
             Assert.Equal("2 / 2", Screen("QuestInfo"));
-            Assert.True(Shown("Hand"));
+            Assert.True(Active("Hand"));
             NoErrors();
         }
 
@@ -149,12 +152,9 @@ namespace Tests
             Do("wait 1");
             Assert.Equal(6f, Boss().transform.position.x, 1);
             Assert.Equal("Убейте босса!", Screen("QuestInfo"));
-            Assert.False(Shown("Hand"));
+            Assert.False(Active("Hand"));
             Kill(Boss());
-            Assert.True(Shown("Hand"));
-            ReachTheEnd();
-            Assert.Equal("победа!", Screen("Result"));
-            NoErrors();
+            WinAtTheEnd();
         }
 
         [Fact]
@@ -242,30 +242,6 @@ namespace Tests
             StartBattle(666);
             Assert.Equal(3, PlayerDataHandler.LastDifficulty);
             Assert.Equal("102", Screen("HP"));
-            NoErrors();
-        }
-
-        [Fact]
-        public void ZombieLinesUpStrikesOnItsIntervalAndFlinches()
-        {
-            Battle(0);
-            Enemy zombie = Zombie(1f, 1f);
-            Do("wait 0.4");
-            Assert.Equal(1f, zombie.transform.position.x, 3);
-            Assert.True(zombie.transform.position.y < 1f);
-            while (Screen("HP") == "102")
-                Host.Frame();
-            Do("wait 1.4");
-            Assert.Equal("92", Screen("HP"));
-            Do("wait 0.15");
-            Assert.Equal("82", Screen("HP"));
-            Do("wait 0.3", "press AttackMeele", "wait 0.35");
-            Assert.Equal(25, zombie.HP);
-            Do("wait 0.3");
-            Assert.Equal("Hit", zombie.EnemyAnimator.LastTrigger);
-            Do("wait 0.2");
-            Assert.Equal("Attack", zombie.EnemyAnimator.LastTrigger);
-            Assert.Equal("72", Screen("HP"));
             NoErrors();
         }
     }

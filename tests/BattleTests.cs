@@ -59,12 +59,6 @@ namespace Tests
             Do("stick 0 0");
         }
 
-        protected static bool Shown(string name)
-        {
-            GameObject go = Host.Find(name);
-            return go != null && go.activeInHierarchy;
-        }
-
         protected static int Count(string name)
         {
             return Host.HierarchyOrder().Count(o => o.name == name);
@@ -99,9 +93,9 @@ namespace Tests
             Assert.Equal("15", Host.Find("WeaponIcon").GetComponent<UI2DSprite>().sprite2D.name);
             Assert.Equal(2, PlayerDataHandler.LastDifficulty);
             Do("wait 0.15");
-            Assert.True(Shown("Starter"));
+            Assert.True(Active("Starter"));
             Do("wait 1");
-            Assert.False(Shown("Starter"));
+            Assert.False(Active("Starter"));
             Do("stick 1 0", "wait 2");
             Assert.True(Host.Find("Camera").transform.position.x > 3f);
             NoErrors();
@@ -227,6 +221,7 @@ namespace Tests
             Do("wait 2.2");
             Assert.False(zombie.EnemyCantBeDamaged);
             Assert.True(zombie.transform.position.x < 5f);
+            Assert.True(zombie.transform.position.y < 1f);
             Assert.Equal("BehindPlayer", zombie.GetComponent<EnemyLayerSolver>().RenderObjects[0].sortingLayerName);
             Do("wait 4");
             Assert.Equal("92", Screen("HP"));
@@ -286,12 +281,12 @@ namespace Tests
             Battle(0);
             for (int i = 1; i <= 3; i++)
             {
-                Assert.False(Shown("Hand"));
+                Assert.False(Active("Hand"));
                 ShootDown(Zombie(4f));
                 Assert.Equal(i + " / 3", Screen("QuestInfo"));
             }
-            Assert.True(Shown("Hand"));
-            Assert.False(Shown("ResultWindow"));
+            Assert.True(Active("Hand"));
+            Assert.False(Active("ResultWindow"));
             WalkUntilResult(15);
             Assert.InRange(Hero.transform.position.x, 27f, 30f);
             Assert.Equal("победа!", Screen("Result"));
@@ -304,7 +299,7 @@ namespace Tests
         [Fact]
         public void B10_WinPaysOpensTheNextMissionAndShowsTheResult()
         {
-            PlayerPrefs.SetInt("KilledZombie", 7);
+            PlayerPrefs.SetInt("CoinsEarned", 120);
             Battle(2);
             Assert.Equal("40", Screen("QuestInfo"));
             WalkUntilResult(20);
@@ -316,10 +311,10 @@ namespace Tests
             Assert.Equal(1, PlayerDataHandler.GetPlayerCurrentHard);
             Assert.Equal("Completed", PlayerPrefs.GetString("2_mission"));
             Assert.Equal("Opened", PlayerPrefs.GetString("3_mission"));
-            Assert.Equal(7, PlayerPrefs.GetInt("KilledZombie"));
-            Assert.Equal(500, PlayGamesScript.BestScore("LEADERBOARD_COINS_ID"));
-            Assert.False(Shown("Joystick"));
-            Assert.False(Shown("HeroInfo"));
+            Assert.Equal(620, PlayerPrefs.GetInt("CoinsEarned"));
+            Assert.Equal(620, PlayGamesScript.BestScore("LEADERBOARD_COINS_ID"));
+            Assert.False(Active("Joystick"));
+            Assert.False(Active("HeroInfo"));
             NoErrors();
         }
 
@@ -333,7 +328,7 @@ namespace Tests
                 Host.Frame();
             Assert.Equal("Death", Hero.PlayerAnimator.LastTrigger);
             Do("wait 1.1");
-            Assert.False(Shown("ResultWindow"));
+            Assert.False(Active("ResultWindow"));
             Do("wait 0.15");
             Assert.Equal("поражение", Screen("Result"));
             Assert.Equal("0", Screen("HardResult"));
@@ -350,13 +345,13 @@ namespace Tests
             Assert.Equal("28", Screen("QuestInfo"));
             Do("tap MainUI OnClickPause", "stick 1 0", "wait 3");
             Assert.Equal(0f, Time.timeScale);
-            Assert.True(Shown("PauseWindow"));
-            Assert.False(Shown("QuestInfo"));
+            Assert.True(Active("PauseWindow"));
+            Assert.False(Active("QuestInfo"));
             Assert.True(Host.Find("LevelAudio").GetComponent<AudioSource>().mute);
             Assert.Equal(0f, Hero.transform.position.x);
             Do("tap MainUI OnClickPause", "stick 0 0");
             Assert.Equal(1f, Time.timeScale);
-            Assert.False(Shown("PauseWindow"));
+            Assert.False(Active("PauseWindow"));
             Assert.False(Host.Find("LevelAudio").GetComponent<AudioSource>().mute);
             Assert.Equal("28", Screen("QuestInfo"));
             Do("tap MainUI OnClickPause", "tap MainUI OnClickQuitMission", "wait 1.3");

@@ -48,6 +48,20 @@ namespace Tests
             return string.Join("\n", outputs);
         }
 
+        /// <summary>Whether the object of that name is on the screen (active in the hierarchy).</summary>
+        protected static bool Active(string name)
+        {
+            GameObject go = Host.Find(name);
+            return go != null && go.activeInHierarchy;
+        }
+
+        /// <summary>Days left of the builder's bought period, as its saved end date says.</summary>
+        protected static double PurchaseDaysLeft()
+        {
+            var end = new DateTime(long.Parse(PlayerPrefs.GetString("ConstructorPurchaseEnd")), DateTimeKind.Utc);
+            return (end - DateTime.UtcNow).TotalDays;
+        }
+
         /// <summary>The text of a Text or UILabel object as the screen shows it.</summary>
         protected static string Screen(string name)
         {

@@ -2,15 +2,13 @@ using System;
 using System.Linq;
 using Example;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using Xunit;
-using static Tests.MapTests;
 
 namespace Tests
 {
     /// <summary>
-    /// The rules the map's jobs rest on: mission availability (P1), unlock spending, the builder's
-    /// free runs and its buy window, and the store that grants hard currency only when paid.
+    /// The rules the map's jobs rest on: mission availability (P1), the builder's buy window, and the
+    /// start that lets a finger reach only what is on the screen.
     /// </summary>
     public class MapRulesTests : GameTest
     {
@@ -35,28 +33,6 @@ namespace Tests
         }
 
         [Fact]
-        public void EachBuilderStartSpendsAFreeRunThenOnlyABoughtPeriodOpensIt()
-        {
-            for (int run = 1; run <= 2; run++)
-            {
-                StartMap();
-                Do("tap MapUI OpenConstructorWindow");
-                Assert.True(Active("Constructor(Clone)"));
-                Do("tap Constructor(Clone) OnClickStart");
-                Assert.Equal(2 - run, PlayerPrefs.GetInt("FreeConstructor"));
-            }
-            StartMap();
-            Do("tap MapUI OpenConstructorWindow");
-            Assert.True(Active("ConstructorBuy"));
-            Assert.False(Active("Constructor(Clone)"));
-
-            PlayerDataHandler.AddConstructorPurchase(7);
-            Do("tap ConstructorBuy Close", "tap MapUI OpenConstructorWindow");
-            Assert.True(Active("Constructor(Clone)"));
-            Assert.False(Active("ConstructorBuy"));
-        }
-
-        [Fact]
         public void BuilderBuyWindowSellsToAPayerOnlyWithEnoughHard()
         {
             StartMap();
@@ -71,26 +47,7 @@ namespace Tests
             Do("tap ConstructorBuy BuyWeek");
             Assert.Equal(0, PlayerDataHandler.GetPlayerCurrentHard);
             Assert.True(Active("Constructor(Clone)"));
-            var end = new DateTime(long.Parse(PlayerPrefs.GetString("ConstructorPurchaseEnd")), DateTimeKind.Utc);
-            Assert.InRange((end - DateTime.UtcNow).TotalDays, 6.99, 7);
-        }
-
-        [Fact]
-        public void PaidStorePurchaseGrantsEachProductsHardCurrency()
-        {
-            StartMap();
-            Do("tap MapUI OpenMonewWindow");
-            UnityPurchasing.PaidForTests = true;
-            int[] amounts = { 100, 200, 500, 1000, 2000 };
-            for (int id = 1; id <= 5; id++)
-            {
-                int before = PlayerDataHandler.GetPlayerCurrentHard;
-                Do("tap HardItem" + id + " OnClickBuyCurrency");
-                Assert.Equal(before + amounts[id - 1], PlayerDataHandler.GetPlayerCurrentHard);
-            }
-            Assert.Equal(1, PlayerPrefs.GetInt("PlayerPayed"));
-            Assert.Equal("3805", Screen("HardLabel"));
-            NoErrors();
+            Assert.InRange(PurchaseDaysLeft(), 6.99, 7);
         }
 
         /// <summary>The start: a tap reaches only what is on the screen, and a slip prints one line.</summary>

@@ -11,11 +11,6 @@ namespace Tests
     /// <summary>The map scene's jobs (M1–M20, P3, P4), each played through the scene as example/ builds it.</summary>
     public class MapTests : GameTest
     {
-        internal static bool Active(string name)
-        {
-            return Host.Find(name).activeInHierarchy;
-        }
-
         internal static T Get<T>(string name) where T : class
         {
             return Host.Find(name).GetComponent<T>();
@@ -424,8 +419,7 @@ namespace Tests
             Assert.Equal(395, PlayerDataHandler.GetPlayerCurrentHard);
             Assert.False(Active("ConstructorBuy"));
             Assert.True(Active("Constructor(Clone)"));
-            var end = new DateTime(long.Parse(PlayerPrefs.GetString("ConstructorPurchaseEnd")), DateTimeKind.Utc);
-            Assert.InRange((end - DateTime.UtcNow).TotalDays, 0.99, 1);
+            Assert.InRange(PurchaseDaysLeft(), 0.99, 1);
         }
 
         [Fact]
@@ -468,10 +462,14 @@ namespace Tests
         }
 
         [Fact]
-        public void M19_LeaderboardsShowTheStoredBoards()
+        public void M19_LeaderboardsShowWhatAWonBattlePosted()
         {
             StartMap();
-            PlayGamesScript.AddScoreToLeaderboard("kills", 42);
+            Resources.Load<MissionSettings>("Missions/2").DistanceToTravel = 2f;
+            StartBattle(2);
+            Do("stick 1 0", "wait 2", "stick 0 0");
+            Assert.Equal("победа!", Screen("Result"));
+            Do("tap ResultWindow OnClickContinue", "wait 0.1");
             TextWriter console = Console.Out;
             var output = new StringWriter();
             Console.SetOut(output);
@@ -483,7 +481,7 @@ namespace Tests
             {
                 Console.SetOut(console);
             }
-            Assert.Contains("kills: 42", output.ToString());
+            Assert.Contains("LEADERBOARD_COINS_ID: 500", output.ToString());
         }
 
         [Fact]
@@ -563,7 +561,7 @@ namespace Tests
             heroine.MarkHeroSelection(true);
             Assert.Equal(0.5f, hero.HeroSprite.color.r);
             Assert.Equal(1f, heroine.HeroSprite.color.r);
-            Assert.True(hero.CurrentSelectionItem.activeSelf && heroine.CurrentSelectionItem.activeSelf);
+            Assert.Equal(0.57254905f, hero.CurrentSelectionItem.GetComponent<UI2DSprite>().color.g);
             Assert.Equal(0.63529414f, heroine.CurrentSelectionItem.GetComponent<UI2DSprite>().color.g);
 
             ConstructorWindowLocationItem street = Get<ConstructorWindowLocationItem>("LocationStreet");
