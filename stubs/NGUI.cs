@@ -56,6 +56,5 @@ public class UIGrid : MonoBehaviour
 
 public class UIScrollView : MonoBehaviour
 {
-    public Vector2 Scrolled;
-    public void ResetPosition() { Scrolled = Vector2.zero; }
+    public void ResetPosition() { }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float time { get { return (float)Host.now; } }
         public static float timeScale { get; set; } = 1f;
     }
 
@@ -75,8 +74,6 @@ namespace UnityEngine
             return Get(key, 's') ?? defaultValue;
         }
 
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
         public static void DeleteAll()
         {
             Values.Clear();
@@ -95,7 +92,6 @@ namespace UnityEngine
         internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
         public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-        public static Object Load(string path, Type systemTypeInstance) { Object o = Load(path); return systemTypeInstance.IsInstanceOfType(o) ? o : null; }
 
         public static Object Load(string path)
         {
@@ -192,12 +188,11 @@ namespace UnityEngine
         static int nextId;
         internal readonly int id = ++nextId;
         public bool isTrigger;
-        public Vector2 offset;
         internal virtual Vector2 Size { get { return Vector2.zero; } }
 
         internal bool Overlaps(Collider2D other)
         {
-            Vector3 a = transform.TransformPoint(offset), b = other.transform.TransformPoint(other.offset);
+            Vector3 a = transform.position, b = other.transform.position;
             Vector3 sa = transform.lossyScale, sb = other.transform.lossyScale;
             float halfW = (Math.Abs(Size.x * sa.x) + Math.Abs(other.Size.x * sb.x)) / 2f;
             float halfH = (Math.Abs(Size.y * sa.y) + Math.Abs(other.Size.y * sb.y)) / 2f;
@@ -232,11 +227,9 @@ namespace UnityEngine
         public float speed = 1f;
         /// <summary>The last trigger set, for the host to read.</summary>
         public string LastTrigger;
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
         public void SetTrigger(string triggerName) { LastTrigger = triggerName; }
-        public void SetFloat(string floatName, float value) { floats[floatName] = value; }
-        public float GetFloat(string floatName) { return floats.TryGetValue(floatName, out float v) ? v : 0f; }
+        public void SetFloat(string floatName, float value) { }
 
         /// <summary>The last triggered clip's length when the controller holds a clip of that name, else 1.</summary>
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)

@@ -139,10 +139,7 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { }
 
     public class Coroutine
     {
@@ -191,8 +188,6 @@ namespace UnityEngine
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-
-        public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {

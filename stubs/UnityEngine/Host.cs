@@ -230,7 +230,7 @@ namespace UnityEngine
 
         static bool Live(Behaviour b)
         {
-            return !b.destroyed && b.enabled && !b.gameObject.isAsset && b.gameObject.activeInHierarchy;
+            return !b.destroyed && !b.gameObject.isAsset && b.gameObject.activeInHierarchy;
         }
 
         static void RunStarts()
@@ -411,7 +411,7 @@ namespace UnityEngine
                 {
                     if (c is Rigidbody2D body && !c.destroyed)
                         go.transform.position += (Vector3)(body.velocity * dt);
-                    if (c is Collider2D col && !c.destroyed && col.enabled)
+                    if (c is Collider2D col && !c.destroyed)
                         colliders.Add(col);
                 }
             }
@@ -453,7 +453,7 @@ namespace UnityEngine
             if (to.destroyed || !to.gameObject.activeInHierarchy)
                 return;
             foreach (Component c in to.gameObject.components.ToArray())
-                if (c is MonoBehaviour mb && !mb.destroyed && mb.enabled)
+                if (c is MonoBehaviour mb && !mb.destroyed)
                     Invoke(mb, method, other);
         }
     }

@@ -94,15 +94,11 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
+        public HeaderAttribute(string header) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
 
     [AttributeUsage(AttributeTargets.Class)]
     public class CreateAssetMenuAttribute : Attribute
@@ -120,7 +116,7 @@ namespace UnityEngine
             return ctor != null ? ctor.Invoke(null) : RuntimeHelpers.GetUninitializedObject(type);
         }
 
-        /// <summary>The fields Unity serializes: public or [SerializeField], not delegates, declared below the engine's base classes.</summary>
+        /// <summary>The fields Unity serializes: public, not delegates, declared below the engine's base classes.</summary>
         internal static IEnumerable<FieldInfo> SerializedFields(Type type)
         {
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component)
@@ -128,9 +124,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)
-                        continue;
-                    if (typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsInitOnly)
+                    if (!f.IsPublic || typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsInitOnly)
                         continue;
                     yield return f;
                 }
