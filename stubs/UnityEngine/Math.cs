@@ -50,20 +50,16 @@ namespace UnityEngine
             return current + delta / distance * maxDistanceDelta;
         }
 
-        /// <summary>A critically damped spring reaching the target in about smoothTime seconds.</summary>
+        /// <summary>Each frame the gap to the target shrinks by the same share, so little of it is left after
+        /// smoothTime; the velocity of that step is kept in currentVelocity.</summary>
         public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
         {
             float dt = Time.deltaTime;
             if (dt <= 0f)
                 return current;
-            smoothTime = Math.Max(0.0001f, smoothTime);
-            float omega = 2f / smoothTime;
-            float k = omega * dt;
-            float decay = 1f / (1f + k + 0.48f * k * k + 0.235f * k * k * k);
-            Vector3 change = current - target;
-            Vector3 temp = (currentVelocity + change * omega) * dt;
-            currentVelocity = (currentVelocity - temp * omega) * decay;
-            return target + (change + temp) * decay;
+            Vector3 next = target + (current - target) * (float)Math.Exp(-4f * dt / Math.Max(smoothTime, 0.0001f));
+            currentVelocity = (next - current) / dt;
+            return next;
         }
     }
 
