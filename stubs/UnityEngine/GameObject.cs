@@ -160,7 +160,7 @@ namespace UnityEngine
         {
             if (!gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                Debug.LogError(name + " is not active: its coroutine does not run.");
                 return null;
             }
             return Host.StartCoroutine(this, routine);

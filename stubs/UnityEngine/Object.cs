@@ -150,7 +150,7 @@ namespace UnityEngine
         internal static T Clone<T>(T original, Transform parent, bool placed, Vector3 position, Quaternion rotation) where T : Object
         {
             if (!original)
-                throw new ArgumentException("The Object you want to instantiate is null.");
+                throw new ArgumentException("Instantiate was given nothing to copy.");
             if (original is ScriptableObject so)
             {
                 ScriptableObject copy = (ScriptableObject)New(so.GetType());
