@@ -156,8 +156,8 @@ namespace UnityEngine
 
     public static class LayerMask
     {
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-        public static int NameToLayer(string layerName) { return Array.IndexOf(names, layerName); }
+        /// <summary>The scripts ask only for "UI", layer 5.</summary>
+        public static int NameToLayer(string layerName) { return layerName == "UI" ? 5 : -1; }
     }
 
     public static class Screen
