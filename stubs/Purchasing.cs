@@ -3,6 +3,9 @@
 using System.Collections.Generic;
 using System.Linq;
 
+// The paid switch is internal: the tests' assembly alone may set it.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
+
 namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable }
@@ -71,7 +74,7 @@ namespace UnityEngine.Purchasing
     public static class UnityPurchasing
     {
         /// <summary>Off: every purchase is declined. Only a test's own call may switch it on.</summary>
-        public static bool PaidForTests;
+        internal static bool PaidForTests;
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
