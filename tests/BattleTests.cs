@@ -151,7 +151,7 @@ namespace Tests
         public void B4_ShootingSpendsAmmoAndBulletsDamage()
         {
             Battle(0);
-            Enemy zombie = Zombie(5f);
+            Enemy zombie = Zombie(3f);
             Do("press AttackRange", "wait 0.05");
             Assert.Equal("149", Screen("Ammo"));
             Assert.Equal(1, Count("Flash(Clone)"));
@@ -159,6 +159,9 @@ namespace Tests
             Do("wait 0.2");
             Assert.Equal(20, zombie.HP);
             Assert.Equal(0, Count("Bullet(Clone)"));
+            zombie.transform.position = Hero.transform.position + new Vector3(0.3f, 0f, 0f);
+            Do("press AttackRange", "wait 0.05");
+            Assert.Equal(10, zombie.HP);
             Do("hold AttackRange", "wait 0.5", "release AttackRange");
             Assert.InRange(int.Parse(Screen("Ammo")), 143, 145);
             Hero.PlayerRangeGun.CurrentWeapon.Ammo = 0;

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop, offered to the host program (example/ and the tests) as
 // a small API of its own: register scenes and prefabs, set the joystick and buttons, run frames. The
-// scripts never call it. One frame: Start of new scripts, 2D physics and triggers, Update, coroutines,
+// scripts never call it. One frame: Start of new scripts, 2D triggers then moves, Update, coroutines,
 // end of frame, then destruction and scene loading.
 using System;
 using System.Collections;
@@ -400,9 +400,11 @@ namespace UnityEngine
 
         // ---- 2D physics ----
 
+        /// <summary>The overlaps are tested where the bodies stand as the frame starts, then the bodies move.</summary>
         static void Physics(float dt)
         {
             var colliders = new List<Collider2D>();
+            var bodies = new List<Rigidbody2D>();
             foreach (GameObject go in HierarchyOrder())
             {
                 if (!go.activeInHierarchy)
@@ -410,7 +412,7 @@ namespace UnityEngine
                 foreach (Component c in go.components)
                 {
                     if (c is Rigidbody2D body && !c.destroyed)
-                        go.transform.position += (Vector3)(body.velocity * dt);
+                        bodies.Add(body);
                     if (c is Collider2D col && !c.destroyed)
                         colliders.Add(col);
                 }
@@ -441,6 +443,8 @@ namespace UnityEngine
                     Message(pair.Value.Key, "OnTriggerExit2D", pair.Value.Value);
                     Message(pair.Value.Value, "OnTriggerExit2D", pair.Value.Key);
                 }
+            foreach (Rigidbody2D body in bodies)
+                body.transform.position += (Vector3)(body.velocity * dt);
         }
 
         static long PairKey(Collider2D a, Collider2D b)
