@@ -130,7 +130,7 @@ namespace Example
         {
             GameObject root = Build.Prefab(name);
             root.AddComponent<Rigidbody2D>();
-            Build.Collider(root, 1.5f, 0.3f, true);
+            Build.Collider(root, 1f, 0.3f, true);
             Bullet bullet = root.AddComponent<Bullet>();
             bullet.rotation = rotation;
             bullet.Damage = 10;
