@@ -145,10 +145,7 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { }
 
     public class Coroutine
     {
@@ -169,7 +166,7 @@ namespace UnityEngine
         {
             if (!gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                Debug.LogError(name + " is not active: its coroutine does not run.");
                 return null;
             }
             return Host.StartCoroutine(this, routine);
@@ -197,8 +194,6 @@ namespace UnityEngine
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-
-        public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
