@@ -634,7 +634,7 @@ public class BattleController : MonoBehaviour
             PlayerDamageModificator = currentMission.PlayerDamageModificator;
             ZombieSpeedModificator = currentMission.ZombieSpeedModificator;
         }
-
+        MainUI.Instance.SetDifficultyName(numOfDifficulty);
 
     }
     private void EndMission(bool result)

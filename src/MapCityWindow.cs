@@ -285,6 +285,7 @@ public class MapCityWindow : MonoBehaviour
 
 			PlayerPrefs.SetString (currentMission.name + "_mission", "Opened");
 			Debug.Log (PlayerPrefs.GetString (currentMission.name + "_mission"));
+			FindObjectOfType<MapController> ().UpdateCityes ();
 
 			CloseMissionOpener ();
 			InitMissions ();

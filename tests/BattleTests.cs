@@ -87,6 +87,8 @@ namespace Tests
             PlayerDataHandler.SetPlayerActiveGun(0, 13);
             PlayerDataHandler.SetPlayerActiveGun(2, 15);
             Equip((BoostType.Heal50, 2), (BoostType.Speed, 1), (BoostType.Defence, 0));
+            StartBattle(0);
+            Assert.Equal("Сложность:\n1", Screen("Difficulty"));
             StartBattle(1);
 
             Assert.Equal("112", Screen("HP"));
@@ -104,6 +106,8 @@ namespace Tests
             Assert.False(Shown("Starter"));
             Do("stick 1 0", "wait 2");
             Assert.True(Host.Find("Camera").transform.position.x > 3f);
+            StartBattle(0);
+            Assert.Equal("Сложность:\n2", Screen("Difficulty"));
             NoErrors();
         }
 

@@ -77,10 +77,14 @@ namespace Tests
             Assert.False(Active("City1Inactive"));
             Assert.True(Active("City2Inactive"));
             Assert.False(Active("City2Active"));
+            Do("tap MapUI OnClickAds", "tap MapUI OnClickAds", "tap MapUI OnClickAds",
+                "tap City2 OnCityClicked", "tap CityWindow OnClickPlayGame", "tap CityWindow OnClickUnlockCurrentMission");
+            Assert.Equal("Opened", PlayerPrefs.GetString("3_mission"));
+            Assert.True(Active("City2Active"));
+            Assert.False(Active("City2Inactive"));
 
             foreach (string mission in new[] { "0", "1", "2" })
                 PlayerPrefs.SetString(mission + "_mission", "Completed");
-            PlayerPrefs.SetString("3_mission", "Opened");
             Do("tap MapController UpdateCityes");
             Assert.True(Active("City1Completed"));
             Assert.False(Active("City1Active"));
@@ -469,6 +473,8 @@ namespace Tests
             Assert.Equal(666, PlayerPrefs.GetInt("LevelToLoad"));
             Assert.Equal("BattleScene", Host.SceneName);
             Assert.Equal(1, PlayerPrefs.GetInt("FreeConstructor"));
+            Do("wait 0.1");
+            Assert.Equal("Сложность:\nчерпак", Screen("Difficulty"));
         }
 
         [Fact]
