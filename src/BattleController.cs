@@ -651,12 +651,12 @@ public class BattleController : MonoBehaviour
             PlayerDataHandler.AddPlayerSomeHard(1);
             PlayerPrefs.SetString(currentMission.name + "_mission", "Completed");
             // Mission names must be integers, or this throws. The next mission is unlocked only if
-            // "Missions/<n+1>" exists.
+            // "Missions/<n+1>" exists and isn't completed already.
             int missNumber = int.Parse(currentMission.name);
             missNumber += 1;
             string pathToMission = "Missions/" + missNumber;
             MissionSettings missionnext = Resources.Load<MissionSettings>(pathToMission);
-            if (missionnext != null)
+            if (missionnext != null && PlayerPrefs.GetString(missionnext.name + "_mission") != "Completed")
                 PlayerPrefs.SetString(missionnext.name + "_mission", "Opened");
         }
         else

@@ -92,7 +92,7 @@ public class MapCityWindow : MonoBehaviour
 			MissionObjects.Add (newMissionObj);
 
 			// A mission counts as opened either by its asset flag or by the saved "<name>_mission"
-			// key; both checks must stay in sync with OnClickPlayGame.
+			// key; OnClickPlayGame also plays a completed one.
 			if (thisCityMissions[i].MissionOpened || PlayerPrefs.GetString(thisCityMissions [i].name + "_mission") == "Opened") 
 			{
 				currentOpeneddMission = i;
@@ -147,7 +147,7 @@ public class MapCityWindow : MonoBehaviour
 
 		string missionState = PlayerPrefs.GetString (currentMission.name + "_mission");
 
-		if (missionState == "Opened" || currentMission.MissionOpened)
+		if (missionState == "Opened" || missionState == "Completed" || currentMission.MissionOpened)
 		{			
 			if (PlayerDataHandler.GetCurrentHealthAmount () <= 0) {
 				CloseMissionsWindow ();

@@ -324,6 +324,17 @@ namespace Tests
             Assert.Equal(500, PlayGamesScript.BestScore("LEADERBOARD_COINS_ID"));
             Assert.False(Shown("Joystick"));
             Assert.False(Shown("HeroInfo"));
+
+            Battle(1);
+            Do("stick -1 0", "wait 12", "stick 1 0", "wait 20");
+            WalkUntilResult(20);
+            Assert.Equal("Completed", PlayerPrefs.GetString("1_mission"));
+            Battle(0);
+            for (int i = 0; i < 3; i++)
+                ShootDown(Zombie(4f));
+            WalkUntilResult(15);
+            Assert.Equal("победа!", Screen("Result"));
+            Assert.Equal("Completed", PlayerPrefs.GetString("1_mission"));
             NoErrors();
         }
 

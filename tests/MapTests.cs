@@ -143,9 +143,13 @@ namespace Tests
             Assert.Equal("MapScene", Host.SceneName);
 
             PlayerPrefs.SetInt("PlayerLives", 1);
-            Do("tap City1 OnCityClicked", "tap CityWindow OnClickPlayGame");
+            // As winning missions 0 and 1 leaves them: a completed mission plays again.
+            PlayerPrefs.SetString("0_mission", "Completed");
+            PlayerPrefs.SetString("1_mission", "Completed");
+            Do("tap City1 OnCityClicked", "tap MissionItem(Clone)#2 OnClickMission", "tap CityWindow OnClickPlayGame");
             Assert.Equal("BattleScene", Host.SceneName);
-            Assert.Equal(0, PlayerPrefs.GetInt("LevelToLoad", -1));
+            Assert.Equal(1, PlayerPrefs.GetInt("LevelToLoad", -1));
+            Assert.Equal(5, PlayerDataHandler.GetPlayerCurrentHard);
         }
 
         [Fact]
