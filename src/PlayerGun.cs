@@ -16,7 +16,8 @@ public class PlayerGun : MonoBehaviour
     public void ChangeCurrentWeapon(RangeWeapon newWeapon)
     {
         CurrentWeapon = newWeapon;
-        // Switching weapons clears any pending cooldown, so the new weapon can fire at once.
+        // Switching weapons stops the pending reload, so the new weapon can fire at once.
+        StopAllCoroutines();
         readyToShoot = true;
         MainUI.Instance.SetAmmoValue(CurrentWeapon.Ammo);
     }

@@ -194,6 +194,9 @@ namespace Tests
             Assert.Equal("13", Host.Find("WeaponIcon").GetComponent<UI2DSprite>().sprite2D.name);
             Do("tap MainUI OnClickChangeWeaponButton");
             Assert.Equal("150", Screen("Ammo"));
+            Do("tap MainUI OnClickChangeWeaponButton", "press AttackRange", "tap MainUI OnClickChangeWeaponButton",
+                "hold AttackRange", "wait 1", "release AttackRange");
+            Assert.InRange(int.Parse(Screen("Ammo")), 142, 144);
             NoErrors();
         }
 
