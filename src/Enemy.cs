@@ -40,7 +40,7 @@ public class Enemy : MonoBehaviour {
     private Coroutine gotDamager;
     private bool canFollowAttack;
     private bool directionOnRight;
-    private bool invunerable;
+    private bool invunerable = true;
 
     private float distanceToPlayer;
     private Vector2 movementVector;

@@ -139,6 +139,20 @@ namespace Tests
         }
 
         [Fact]
+        public void RocketSplashPassesOverAZombieAppearingInItsFrame()
+        {
+            PlayerDataHandler.SetPlayerActiveGun(0, 16);
+            // A zombie appears every frame, so one appears in the splash's frame.
+            Mission(1).ZombieSpawnBottomInterval = Mission(1).ZombieSpawnTopInterval = 0f;
+            Battle(1);
+            Enemy near = Zombie(5f);
+            Do("press AttackRange", "wait 1.2");
+            Assert.True(near.EnemyCantBeDamaged);
+            Assert.Equal(0, Count("Rocket(Clone)"));
+            NoErrors();
+        }
+
+        [Fact]
         public void BossQuestSpawnsTheBossAfterItsCountdown()
         {
             Mission(5).TimeBeforeSpawn = 2;
