@@ -211,7 +211,9 @@ public class BattleController : MonoBehaviour
     }
     public GameObject SpawnLootObject(GameObject lootSpawner, GameObject lootObject)
     {
-        return Instantiate(lootObject, lootSpawner.transform.position, Quaternion.Euler(Vector3.zero));
+        GameObject loot = Instantiate(lootObject, lootSpawner.transform.position, Quaternion.Euler(Vector3.zero));
+        loot.name = lootObject.name;
+        return loot;
     }
 
     #endregion Containers and loot

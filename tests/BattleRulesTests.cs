@@ -122,8 +122,13 @@ namespace Tests
             box.transform.position = new Vector3(4f, 0f, 0f);
             Do("hold AttackRange", "wait 1", "release AttackRange");
             Assert.False(box);
-            Assert.Equal(1, Count("vodka(Clone)"));
+            Assert.Equal(1, Count("vodka"));
+            var console = Console.Out;
+            var output = new System.IO.StringWriter();
+            Console.SetOut(output);
             Do("wait 2");
+            Console.SetOut(console);
+            Assert.Contains("[звук] TakeVodka", output.ToString());
             Assert.Equal("1 / 2", Screen("QuestInfo"));
             Assert.False(Shown("Hand"));
 
