@@ -211,7 +211,9 @@ public class BattleController : MonoBehaviour
     }
     public GameObject SpawnLootObject(GameObject lootSpawner, GameObject lootObject)
     {
-        return Instantiate(lootObject, lootSpawner.transform.position, Quaternion.Euler(Vector3.zero));
+        GameObject loot = Instantiate(lootObject, lootSpawner.transform.position, Quaternion.Euler(Vector3.zero));
+        loot.name = lootObject.name;
+        return loot;
     }
 
     #endregion Containers and loot
@@ -634,7 +636,7 @@ public class BattleController : MonoBehaviour
             PlayerDamageModificator = currentMission.PlayerDamageModificator;
             ZombieSpeedModificator = currentMission.ZombieSpeedModificator;
         }
-
+        MainUI.Instance.SetDifficultyName(numOfDifficulty);
 
     }
     private void EndMission(bool result)
@@ -651,12 +653,12 @@ public class BattleController : MonoBehaviour
             PlayerDataHandler.AddPlayerSomeHard(1);
             PlayerPrefs.SetString(currentMission.name + "_mission", "Completed");
             // Mission names must be integers, or this throws. The next mission is unlocked only if
-            // "Missions/<n+1>" exists.
+            // "Missions/<n+1>" exists and isn't completed already.
             int missNumber = int.Parse(currentMission.name);
             missNumber += 1;
             string pathToMission = "Missions/" + missNumber;
             MissionSettings missionnext = Resources.Load<MissionSettings>(pathToMission);
-            if (missionnext != null)
+            if (missionnext != null && PlayerPrefs.GetString(missionnext.name + "_mission") != "Completed")
                 PlayerPrefs.SetString(missionnext.name + "_mission", "Opened");
         }
         else

@@ -125,8 +125,13 @@ namespace Tests
             box.transform.position = new Vector3(4f, 0f, 0f);
             Do("hold AttackRange", "wait 1", "release AttackRange");
             Assert.False(box);
-            Assert.Equal(1, Count("vodka(Clone)"));
+            Assert.Equal(1, Count("vodka"));
+            var console = Console.Out;
+            var output = new System.IO.StringWriter();
+            Console.SetOut(output);
             Do("wait 2");
+            Console.SetOut(console);
+            Assert.Contains("[звук] TakeVodka", output.ToString());
             Assert.Equal("1 / 2", Screen("QuestInfo"));
             Assert.False(Active("Hand"));
 
@@ -138,6 +143,20 @@ namespace Tests
             Do("wait 2");
             Assert.Equal("2 / 2", Screen("QuestInfo"));
             Assert.True(Active("Hand"));
+            NoErrors();
+        }
+
+        [Fact]
+        public void RocketSplashPassesOverAZombieAppearingInItsFrame()
+        {
+            PlayerDataHandler.SetPlayerActiveGun(0, 16);
+            // A zombie appears every frame, so one appears in the splash's frame.
+            Mission(1).ZombieSpawnBottomInterval = Mission(1).ZombieSpawnTopInterval = 0f;
+            Battle(1);
+            Enemy near = Zombie(5f);
+            Do("press AttackRange", "wait 1.2");
+            Assert.True(near.EnemyCantBeDamaged);
+            Assert.Equal(0, Count("Rocket(Clone)"));
             NoErrors();
         }
 

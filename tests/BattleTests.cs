@@ -81,6 +81,8 @@ namespace Tests
             PlayerDataHandler.SetPlayerActiveGun(0, 13);
             PlayerDataHandler.SetPlayerActiveGun(2, 15);
             Equip((BoostType.Heal50, 2), (BoostType.Speed, 1), (BoostType.Defence, 0));
+            StartBattle(0);
+            Assert.Equal("Сложность:\n1", Screen("Difficulty"));
             StartBattle(1);
 
             Assert.Equal("112", Screen("HP"));
@@ -98,6 +100,8 @@ namespace Tests
             Assert.False(Active("Starter"));
             Do("stick 1 0", "wait 2");
             Assert.True(Host.Find("Camera").transform.position.x > 3f);
+            StartBattle(0);
+            Assert.Equal("Сложность:\n2", Screen("Difficulty"));
             NoErrors();
         }
 
@@ -187,6 +191,9 @@ namespace Tests
             Assert.Equal("13", Host.Find("WeaponIcon").GetComponent<UI2DSprite>().sprite2D.name);
             Do("tap MainUI OnClickChangeWeaponButton");
             Assert.Equal("150", Screen("Ammo"));
+            Do("tap MainUI OnClickChangeWeaponButton", "press AttackRange", "tap MainUI OnClickChangeWeaponButton",
+                "hold AttackRange", "wait 1", "release AttackRange");
+            Assert.InRange(int.Parse(Screen("Ammo")), 142, 144);
             NoErrors();
         }
 
@@ -318,6 +325,17 @@ namespace Tests
             Assert.Equal(620, PlayGamesScript.BestScore("LEADERBOARD_COINS_ID"));
             Assert.False(Active("Joystick"));
             Assert.False(Active("HeroInfo"));
+
+            Battle(1);
+            Do("stick -1 0", "wait 12", "stick 1 0", "wait 20");
+            WalkUntilResult(20);
+            Assert.Equal("Completed", PlayerPrefs.GetString("1_mission"));
+            Battle(0);
+            for (int i = 0; i < 3; i++)
+                ShootDown(Zombie(4f));
+            WalkUntilResult(15);
+            Assert.Equal("победа!", Screen("Result"));
+            Assert.Equal("Completed", PlayerPrefs.GetString("1_mission"));
             NoErrors();
         }
 

@@ -72,11 +72,15 @@ namespace Tests
             Assert.False(Active("City1Inactive"));
             Assert.True(Active("City2Inactive"));
             Assert.False(Active("City2Active"));
+            Do("tap MapUI OnClickAds", "tap MapUI OnClickAds", "tap MapUI OnClickAds",
+                "tap City2 OnCityClicked", "tap CityWindow OnClickPlayGame", "tap CityWindow OnClickUnlockCurrentMission");
+            Assert.Equal("Opened", PlayerPrefs.GetString("3_mission"));
+            Assert.True(Active("City2Active"));
+            Assert.False(Active("City2Inactive"));
 
             foreach (string mission in new[] { "0", "1", "2" })
                 PlayerPrefs.SetString(mission + "_mission", "Completed");
-            PlayerPrefs.SetString("3_mission", "Opened");
-            Do("tap MapController UpdateCityes");
+            StartMap();
             Assert.True(Active("City1Completed"));
             Assert.False(Active("City1Active"));
             Assert.True(Active("City2Active"));
@@ -132,6 +136,15 @@ namespace Tests
             Assert.True(Active("LivesShop"));
             Assert.False(Active("CityWindow"));
             Assert.Equal("MapScene", Host.SceneName);
+
+            PlayerPrefs.SetInt("PlayerLives", 1);
+            // As winning missions 0 and 1 leaves them: a completed mission plays again.
+            PlayerPrefs.SetString("0_mission", "Completed");
+            PlayerPrefs.SetString("1_mission", "Completed");
+            Do("tap City1 OnCityClicked", "tap MissionItem(Clone)#2 OnClickMission", "tap CityWindow OnClickPlayGame", "wait 6");
+            Assert.Equal("BattleScene", Host.SceneName);
+            Assert.Equal(1, PlayerPrefs.GetInt("LevelToLoad", -1));
+            Assert.Equal(5, PlayerDataHandler.GetPlayerCurrentHard);
         }
 
         [Fact]
@@ -459,6 +472,8 @@ namespace Tests
             Assert.Equal(666, PlayerPrefs.GetInt("LevelToLoad"));
             Assert.Equal("BattleScene", Host.SceneName);
             Assert.Equal(1, PlayerPrefs.GetInt("FreeConstructor"));
+            Do("wait 0.1");
+            Assert.Equal("Сложность:\nчерпак", Screen("Difficulty"));
         }
 
         [Fact]
