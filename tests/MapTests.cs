@@ -201,6 +201,11 @@ namespace Tests
             Assert.True(Active("BuyWeapon"));
             Assert.False(Active("EquipWeapon"));
             Assert.Same(Resources.Load<RangeWeapon>("Guns/14").GameSprite, hero.GetComponent<PlayerCharacter>().RangeWeaponSpriteTwoHans.sprite);
+            PlayerPrefs.SetInt("PlayerGold", 1499);
+            Do("tap Shop OnClickBuyWeapon");
+            Assert.Equal(1499, PlayerDataHandler.GetPlayerCurrentGold);
+            Assert.False(PlayerDataHandler.IsPlayerHaveThisGun(14));
+            PlayerPrefs.SetInt("PlayerGold", 5000);
             Do("tap Shop OnClickBuyWeapon");
             Assert.Equal(3500, PlayerDataHandler.GetPlayerCurrentGold);
             Assert.True(PlayerDataHandler.IsPlayerHaveThisGun(14));
@@ -412,6 +417,7 @@ namespace Tests
         public void M17_BuilderOpensWhileRunsRemainElseItsBuyWindowSellsOnlyToAPayer()
         {
             StartMap();
+            PlayerPrefs.SetInt("FreeConstructor", 1);
             Do("tap MapUI OpenConstructorWindow");
             Assert.True(Active("Constructor(Clone)"));
             Assert.False(Active("ConstructorBuy"));
