@@ -126,12 +126,7 @@ namespace Tests
             Do("hold AttackRange", "wait 1", "release AttackRange");
             Assert.False(box);
             Assert.Equal(1, Count("vodka"));
-            var console = Console.Out;
-            var output = new System.IO.StringWriter();
-            Console.SetOut(output);
-            Do("wait 2");
-            Console.SetOut(console);
-            Assert.Contains("[звук] TakeVodka", output.ToString());
+            Assert.Contains("[звук] TakeVodka", Printed("wait 2"));
             Assert.Equal("1 / 2", Screen("QuestInfo"));
             Assert.False(Active("Hand"));
 

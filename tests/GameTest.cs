@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Example;
 using UnityEngine;
@@ -46,6 +47,23 @@ namespace Tests
                 if (commands[i] != "show")
                     Assert.Equal(string.Empty, outputs[i]);
             return string.Join("\n", outputs);
+        }
+
+        /// <summary>What the commands print to the console: the scripts' log lines, sounds, ads and boards.</summary>
+        protected static string Printed(params string[] commands)
+        {
+            TextWriter console = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                Do(commands);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return output.ToString();
         }
 
         /// <summary>Whether the object of that name is on the screen (active in the hierarchy).</summary>

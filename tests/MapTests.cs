@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -491,18 +490,7 @@ namespace Tests
             Do("stick 1 0", "wait 2", "stick 0 0");
             Assert.Equal("победа!", Screen("Result"));
             Do("tap ResultWindow OnClickContinue", "wait 0.1");
-            TextWriter console = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            try
-            {
-                Do("tap MapUI showLeaderBoard");
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.Contains("LEADERBOARD_COINS_ID: 500", output.ToString());
+            Assert.Contains("LEADERBOARD_COINS_ID: 500", Printed("tap MapUI showLeaderBoard"));
         }
 
         [Fact]
