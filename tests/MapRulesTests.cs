@@ -48,6 +48,7 @@ namespace Tests
             Assert.Equal(0, PlayerDataHandler.GetPlayerCurrentHard);
             Assert.True(Active("Constructor(Clone)"));
             Assert.InRange(PurchaseDaysLeft(), 6.99, 7);
+            NoErrors();
         }
 
         /// <summary>The start: a tap reaches only what is on the screen, and a slip prints one line.</summary>

@@ -144,6 +144,7 @@ namespace Tests
             Assert.Equal("BattleScene", Host.SceneName);
             Assert.Equal(1, PlayerPrefs.GetInt("LevelToLoad", -1));
             Assert.Equal(5, PlayerDataHandler.GetPlayerCurrentHard);
+            NoErrors();
         }
 
         [Fact]
@@ -158,6 +159,7 @@ namespace Tests
             Do("wait 6");
             Assert.Equal("BattleScene", Host.SceneName);
             Assert.Equal(1, PlayerPrefs.GetInt("LevelToLoad", -1));
+            NoErrors();
         }
 
         [Fact]
@@ -255,6 +257,7 @@ namespace Tests
             Assert.Equal(2, guns.Length);
             Assert.Same(Resources.Load<RangeWeapon>("Guns/14").GunSprite, guns[1].GunSprite);
             Assert.Equal("hitB", MainUI.Instance.Boosts[2].spriteName);
+            NoErrors();
         }
 
         [Fact]
@@ -438,6 +441,7 @@ namespace Tests
             Assert.False(Active("ConstructorBuy"));
             Assert.True(Active("Constructor(Clone)"));
             Assert.InRange(PurchaseDaysLeft(), 0.99, 1);
+            NoErrors();
         }
 
         [Fact]
@@ -479,6 +483,7 @@ namespace Tests
             Assert.Equal(1, PlayerPrefs.GetInt("FreeConstructor"));
             Do("wait 0.1");
             Assert.Equal("Сложность:\nчерпак", Screen("Difficulty"));
+            NoErrors();
         }
 
         [Fact]
@@ -491,6 +496,7 @@ namespace Tests
             Assert.Equal("победа!", Screen("Result"));
             Do("tap ResultWindow OnClickContinue", "wait 0.1");
             Assert.Contains("LEADERBOARD_COINS_ID: 500", Printed("tap MapUI showLeaderBoard"));
+            NoErrors();
         }
 
         [Fact]
