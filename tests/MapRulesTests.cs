@@ -17,6 +17,7 @@ namespace Tests
         [InlineData(7, "", false)]
         [InlineData(3, "3", true)]
         [InlineData(0, "", true)]
+        [InlineData(1, "", false)]
         [InlineData(6, "0,1", true)]
         [InlineData(6, "0", false)]
         public void P1_MissionIsAvailablePastItsPrerequisitesOnly(int mission, string completed, bool available)

@@ -46,6 +46,7 @@ namespace Tests
             Assert.Equal(13, PlayerDataHandler.GetPlayerActiveGun(0));
             Assert.Equal(3, PlayerDataHandler.PlayerActiveBoostsAmount);
             Assert.Equal(new[] { 1, 3, 5 }, Enumerable.Range(0, 3).Select(PlayerDataHandler.GetPlayerActiveBoost));
+            Assert.Equal(new[] { 2, 1, 1, 1 }, Enumerable.Range(0, 4).Select(PlayerDataHandler.GetPlayerBoostCount));
             Assert.Equal(2, PlayerPrefs.GetInt("FreeConstructor"));
             Labels("5000", "5");
             Assert.Equal("5", Screen("LivesLabel"));
