@@ -34,7 +34,7 @@ namespace Example
             {
                 case "tap":
                     GameObject target = Find(Word(words, 1));
-                    if (!OnScreen(target, words[1] + " " + Word(words, 2)))
+                    if (!OnScreen(target, words[1], Word(words, 2)))
                         return "Этого нет на экране: " + words[1] + " " + words[2];
                     target.SendMessage(words[2]);
                     Host.Frame();
@@ -78,12 +78,11 @@ namespace Example
         /// A finger reaches an object on the screen and a public method of one of its scripts; the
         /// few buttons that call into a hidden object pass while the window carrying them is shown.
         /// </summary>
-        static bool OnScreen(GameObject target, string button)
+        static bool OnScreen(GameObject target, string name, string method)
         {
             string carrier;
-            bool shown = target.activeInHierarchy || MapScene.HiddenTargets.TryGetValue(button, out carrier)
-                && Host.Find(carrier) != null && Host.Find(carrier).activeInHierarchy;
-            string method = button.Substring(button.IndexOf(' ') + 1);
+            bool shown = target.activeInHierarchy
+                || MapScene.HiddenTargets.TryGetValue(name + " " + method, out carrier) && Host.Find(carrier).activeInHierarchy;
             return shown && target.GetComponents<MonoBehaviour>().Any(c => c.GetType().GetMethods().Any(m => m.Name == method));
         }
 

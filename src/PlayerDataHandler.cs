@@ -225,7 +225,7 @@ public static class PlayerDataHandler
     {
         long ticks;
         string stored = PlayerPrefs.GetString("ConstructorPurchaseEnd", string.Empty);
-        if (!long.TryParse(stored, out ticks) || ticks < DateTime.MinValue.Ticks || ticks > DateTime.MaxValue.Ticks)
+        if (!long.TryParse(stored, out ticks))
             return DateTime.MinValue;
         return new DateTime(ticks, DateTimeKind.Utc);
     }

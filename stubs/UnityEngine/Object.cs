@@ -122,9 +122,9 @@ namespace UnityEngine
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component)
                 && t != typeof(ScriptableObject) && t != typeof(Object); t = t.BaseType)
             {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
                 {
-                    if (!f.IsPublic || typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsInitOnly)
+                    if (typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsInitOnly)
                         continue;
                     yield return f;
                 }
