@@ -639,8 +639,12 @@ public class BattleController : MonoBehaviour
         MainUI.Instance.SetDifficultyName(numOfDifficulty);
 
     }
+    private bool missionEnded;
     private void EndMission(bool result)
     {
+        // A battle has one result: a death and a completed quest in the same moments don't both count.
+        if (missionEnded) return;
+        missionEnded = true;
         // Example: 12 coins on a win gives 12*10 + 500 = 620 gold.
         int moneyEarned = CoinsCollected * 10;
         if (result)

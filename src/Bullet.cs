@@ -7,6 +7,7 @@ public class Bullet : MonoBehaviour
     public float rotation;
     public int Damage;
     private Coroutine destroyerCoroutine;
+    private bool hitSomething;
     private void Start()
     {
         float xSpeed = 60f;
@@ -43,6 +44,8 @@ public class Bullet : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D coll)
     {
+        // The destroy waits for the frame's end, so a second collider in the same step is ignored.
+        if (hitSomething) return;
         Enemy enemy = coll.gameObject.GetComponent<Enemy>();
 
         if (enemy)
@@ -52,6 +55,7 @@ public class Bullet : MonoBehaviour
             // The player damage modifier applies only to enemies. Containers take the raw Damage
             // value.
             enemy.GetDamage(Damage + BattleController.Instance.PlayerDamageModificator);
+            hitSomething = true;
             StopCoroutine(destroyerCoroutine);
             Destroy(gameObject);
         }
@@ -59,6 +63,7 @@ public class Bullet : MonoBehaviour
         if (container)
         {
             container.GetDamage(Damage);
+            hitSomething = true;
             StopCoroutine(destroyerCoroutine);
             Destroy(gameObject);
         }

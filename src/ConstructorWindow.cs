@@ -324,6 +324,7 @@ public class ConstructorWindow : MonoBehaviour
         // Up to ten distinct zombie types; the list restarts empty each time the view opens.
         zombiesSelection = new GameObject[10];
         currentZombieSelection = 0;
+        ClearZombieSlots();
 
         setView(Views.ZomiesView);
 

@@ -9,6 +9,8 @@ public class Container : MonoBehaviour {
     public int LootUpperAmount;
     public int HP;
 	public void GetDamage(int damage) {
+		// A crate at zero HP has blown up already and only waits for its destroy.
+		if (HP <= 0) return;
 		HP -= damage;
 		if (HP <= 0) {
 		    BlowUp();

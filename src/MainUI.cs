@@ -135,7 +135,7 @@ public class MainUI : MonoBehaviour
                 }
                 else
                 {
-                    qname = min.ToString() + ":" + sec.ToString();
+                    qname = min.ToString() + ":" + sec.ToString("00");
                 }
                 
                 break;

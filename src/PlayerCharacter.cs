@@ -137,9 +137,9 @@ public class PlayerCharacter : MonoBehaviour
                 return;
             }
 
-            // During a melee attack the body can still be turned, but only after the combo stops
-            // short of the third hit, when isMeele3rdAttack is set. Here vertical input picks the
-            // facing: y > 0 faces 0°, y < 0 faces 180°.
+            // During a melee attack the body can still be turned, but only during the third hit,
+            // while isMeele3rdAttack is set. Here vertical input picks the facing: y > 0 faces 0°,
+            // y < 0 faces 180°.
             if(cantMove)
             {
                 if(isMeele3rdAttack)
@@ -404,9 +404,6 @@ public class PlayerCharacter : MonoBehaviour
             }
             else
             {
-                // Stopping after the second hit leaves isMeele3rdAttack set; only finishing the
-                // full combo clears it.
-                isMeele3rdAttack = true;
                 cantMove = false;
                 canSwitchAnimation = true;
                 playerCurrentlyAttacksMeele = false;
@@ -414,6 +411,7 @@ public class PlayerCharacter : MonoBehaviour
                 yield break;
             }
 
+        isMeele3rdAttack = true;
         cantMove = true;
         canSwitchAnimation = false;
         MeeleAttackCollider.AttackMeele((5 + BattleController.Instance.PlayerDamageModificator) * DamageIncreaser);
@@ -442,7 +440,7 @@ public class PlayerCharacter : MonoBehaviour
     /// </summary>
     public void AttackMeele()
     {
-        if(cantPerform)
+        if(cantPerform || playerIsDead)
         {
             return;
         }
@@ -655,6 +653,8 @@ public class PlayerCharacter : MonoBehaviour
 
     public void AttackRange()
     {
+        if (playerIsDead)
+            return;
         TakeWeaponVisually(PlayerWeaponType.Range);
         // Animations and recoil run only when Shoot reports that a shot was fired.
         if (PlayerRangeGun.Shoot())

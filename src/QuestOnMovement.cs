@@ -10,6 +10,7 @@ public class QuestOnMovement : QuestBase
     public float DistanceToTravel;
     float traveledDistance;
     float playerStartPositionX;
+    bool finalBossSpawned;
 
     public override void StartQuest()
     {
@@ -40,12 +41,13 @@ public class QuestOnMovement : QuestBase
             if (traveledDistance < 0) //Backwalking
                 traveledDistance = 0;
 
-            // Checked every frame once reached, and Finished stays false, so this branch can
-            // repeat while the quest waits.
-            if (traveledDistance >= DistanceToTravel)
+            // Checked every frame once reached; Finished stays false while the final boss lives, so
+            // the boss is spawned only once.
+            if (traveledDistance >= DistanceToTravel && !finalBossSpawned)
             {
                 if (FinalBossSpawnAfterEnd)
                 {
+                    finalBossSpawned = true;
                     Enemy boss = Instantiate(FinalBoss, BattleController.Instance.Player.transform.position + Vector3.right * BossXPositionToPlayer, Quaternion.Euler(Vector3.zero)).GetComponent<Enemy>();
 
                     boss.DeathAction += () => { FinishQuest(); };

@@ -12,6 +12,7 @@ public class Rocket : MonoBehaviour
     public GameObject Trace;
 
     private Coroutine destroyerCoroutine;
+    private bool exploded;
 
     public int Damage;
 
@@ -52,6 +53,9 @@ public class Rocket : MonoBehaviour
 
     IEnumerator startSplash()
     {
+        // Only the first hit splashes; later touches of the stopped rocket are ignored.
+        if (exploded) yield break;
+        exploded = true;
         GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         GameObject spashGo = Instantiate(SplasEffect);
         spashGo.transform.position = transform.position;

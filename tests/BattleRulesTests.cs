@@ -96,6 +96,20 @@ namespace Tests
         }
 
         [Fact]
+        public void MovementQuestCallsTheFinalBossOnceAndWinsOnItsDeath()
+        {
+            Mission(2).DistanceToTravel = 1f;
+            WithFinalBoss(Mission(2));
+            Battle(2);
+            Do("stick 1 0", "wait 0.5", "stick 0 0", "wait 0.5");
+            Assert.Equal(1, Count("Boss(Clone)"));
+            Assert.False(Active("ResultWindow"));
+            Kill(Boss());
+            Assert.Equal("победа!", Screen("Result"));
+            NoErrors();
+        }
+
+        [Fact]
         public void EnemiesQuestCountsKillsThenTheMissionsFinalBoss()
         {
             Mission(3).ZombiesToKill = 2;
@@ -116,14 +130,16 @@ namespace Tests
         public void LootQuestContainersDropTheirItemWhetherShotOrBeaten()
         {
             Mission(4).EnemiesKillsToSpawnContainer = 1;
+            PlayerDataHandler.SetPlayerActiveGun(0, 15);
             Battle(4);
             Assert.Equal("ContainerQuest", Host.Find("QuestIcon").GetComponent<UISprite>().spriteName);
             Enemy zombie = Zombie(8f, 0f, false);
             Kill(zombie);
             GameObject box = Host.Find("Container(Clone)");
             Assert.Equal(zombie.transform.position.y + 1.3f, box.transform.position.y, 2);
-            box.transform.position = new Vector3(4f, 0f, 0f);
-            Do("hold AttackRange", "wait 1", "release AttackRange");
+            // The shotgun's pellets reach the crate in one step; it breaks once.
+            box.transform.position = new Vector3(1.5f, 0f, 0f);
+            Do("press AttackRange", "wait 0.2");
             Assert.False(box);
             Assert.Equal(1, Count("vodka"));
             Assert.Contains("[звук] TakeVodka", Printed("wait 2"));

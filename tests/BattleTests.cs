@@ -175,9 +175,14 @@ namespace Tests
             Battle(1);
             Enemy far = Zombie(-8f, 3f, false);
             Enemy near = Zombie(5f);
-            Do("press AttackRange", "wait 1.2");
+            // A crate beside the zombie: the rocket touches both, and splashes once.
+            BattleController.Instance.SpawnContainer(Resources.Load<GameObject>("Prefabs/Container"), near.transform.position);
+            Do("press AttackRange", "wait 0.3");
+            Assert.Equal(1, Count("Splash(Clone)"));
+            Do("wait 0.9");
             Assert.Equal("7", Screen("Ammo"));
             Assert.True(near.EnemyCantBeDamaged && far.EnemyCantBeDamaged);
+            Assert.Equal(0, Count("Splash(Clone)"));
             NoErrors();
         }
 

@@ -456,9 +456,18 @@ namespace Tests
             Do("tap Constructor(Clone) HeroOnClickNext");
             Assert.True(Active("WeaponsView"));
             Assert.False(Active("HeroView"));
-            Do("tap ConstructorWeapon14 OnClickWeapon", "tap ConstructorWeapon16 OnClickWeapon", "tap ConstructorWeapon14 OnClickWeapon",
-                "tap Constructor(Clone) WeaponsOnClickNext", "tap LocationPark OnClickLocaiton", "tap Constructor(Clone) LocationOnClickNext");
+            string[] weapons = { "tap ConstructorWeapon14 OnClickWeapon", "tap ConstructorWeapon16 OnClickWeapon", "tap ConstructorWeapon14 OnClickWeapon",
+                "tap Constructor(Clone) WeaponsOnClickNext" };
+            Do(weapons);
+            Do("tap LocationPark OnClickLocaiton", "tap Constructor(Clone) LocationOnClickNext");
             Assert.Equal("Парк", Screen("LocationName"));
+            Assert.True(Active("ZombiesView"));
+            // Back to the hero and through the steps again: the zombies step starts empty and wants a pick.
+            Do("tap ConstructorTank OnClickZombie", "tap Constructor(Clone) ZombiesOnClickNext", "tap Constructor(Clone) OpenHeroView",
+                "tap Constructor(Clone) HeroOnClickNext");
+            Do(weapons);
+            Do("tap Constructor(Clone) LocationOnClickNext", "tap Constructor(Clone) ZombiesOnClickNext");
+            Assert.Equal("", Screen("ZombieName1"));
             Assert.True(Active("ZombiesView"));
             Do("tap ConstructorZombie2 OnClickZombie", "tap ConstructorTank OnClickZombie", "tap ConstructorTank OnClickZombie");
             Assert.Equal(new[] { "Быстрый зомби", "Танк", "" }, new[] { 1, 2, 3 }.Select(i => Screen("ZombieName" + i)));
