@@ -193,7 +193,7 @@ public class BattleController : MonoBehaviour
 
     public Container SpawnContainer(GameObject containerGO, Vector3 spawnPosition)
     {
-        GameObject spawnedGO = Instantiate(containerGO, spawnPosition, Quaternion.Euler(Vector3.zero));
+        Instantiate(containerGO, spawnPosition, Quaternion.Euler(Vector3.zero));
         // The container is spawned, but callers always get null back and must not use the result.
         return null;
     }
@@ -206,7 +206,7 @@ public class BattleController : MonoBehaviour
     public GameObject SpawnCoin(Vector3 enemyPos)
     {
         // Coins drop 0.4 units below the enemy's pivot. Callers always get null back.
-        GameObject spawnedCoin = Instantiate(CoinPrefab, enemyPos + new Vector3(0f, -0.4f,0f),Quaternion.Euler(Vector3.zero));
+        Instantiate(CoinPrefab, enemyPos + new Vector3(0f, -0.4f,0f),Quaternion.Euler(Vector3.zero));
         return null;
     }
     public GameObject SpawnLootObject(GameObject lootSpawner, GameObject lootObject)
@@ -338,9 +338,8 @@ public class BattleController : MonoBehaviour
 
     private void SetLevel(GameObject locationGO)
     {
-        GameObject spawnedLevelInstance = locationGO;
-        if(spawnedLevelInstance != null)
-        Instantiate(spawnedLevelInstance);
+        if(locationGO != null)
+        Instantiate(locationGO);
 
     }
 

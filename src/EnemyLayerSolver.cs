@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.SceneManagement;
-using Object = System.Object;
 
 /// <summary>
 /// Keeps enemy sprites sorted against the player by height and mirrors the depth order of body
@@ -52,7 +51,7 @@ public class EnemyLayerSolver : MonoBehaviour {
 	    var baseY = transform.position.y;
 	    // z = 3 * y, so lower enemies (smaller y) sit nearer the camera. For example, y = 2 gives
 	    // z = 6.
-	    gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, baseY * (float) 3);
+	    gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, baseY * 3);
 	}
 
 	/// <summary>

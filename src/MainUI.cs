@@ -153,8 +153,7 @@ public class MainUI : MonoBehaviour
             case MissionQuest.Enemies:
                 Debug.LogError("change final");
 
-                string newNameBehaviour = info.ToString() + " / " + additional.ToString();
-                qname = newNameBehaviour;
+                qname = info.ToString() + " / " + additional.ToString();
 
                 break;
         }
@@ -178,7 +177,7 @@ public class MainUI : MonoBehaviour
         {
             PlayerHPLabel.text = newHP.ToString();
 
-            PlayerHPSprite.width = (int)(((float)newHP / (float)playerMaxHP) * HPSpriteMaxWidth);
+            PlayerHPSprite.width = (int)(((float)newHP / playerMaxHP) * HPSpriteMaxWidth);
             if (fromDamage)
             {
                 PlayGotDamageEffect();
@@ -214,7 +213,7 @@ public class MainUI : MonoBehaviour
 
             if (PlayerXPSprite != null)
             {
-                PlayerXPSprite.width = (int)((newXP - Mathf.Floor(newXP)) / (float)playerMaxXP * XPSpriteMaxWidth);
+                PlayerXPSprite.width = (int)((newXP - Mathf.Floor(newXP)) / playerMaxXP * XPSpriteMaxWidth);
             }
         }
         else

@@ -33,8 +33,7 @@ public class MapController : MonoBehaviour {
 			return;
 		}
 
-		vedushiy veduss = Vedushiy.GetComponent<vedushiy> ();
-		veduss.SayMission (openedMissions[Random.Range(0, openedMissions.Count)]);
+		Vedushiy.GetComponent<vedushiy> ().SayMission (openedMissions[Random.Range(0, openedMissions.Count)]);
 	}
 
 	void Start(){

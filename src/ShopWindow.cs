@@ -105,7 +105,7 @@ public class ShopWindow : MonoBehaviour {
 	{
 		currentWeaponPrice = weaponPrice;
 		currentWeaponCurrency = weaponCurency;
-		currentWeaponNumber = int.Parse (wpn.name.ToString ());
+		currentWeaponNumber = int.Parse (wpn.name);
 
 
 		// Owned weapons show Equip, unowned weapons show Buy.
