@@ -16,18 +16,18 @@ public class AboutUsWindow : MonoBehaviour
     {
         AboutUsPanel.baseClipRegion = new Vector4(0, 0, BaseSprite.width - 12, BaseSprite.height * 0.84f);
         BaseInfoSprite.width = BaseSprite.width;
-        BaseInfoSprite.height = (int)(BaseSprite.height * 2);
+        BaseInfoSprite.height = BaseSprite.height * 2;
 
-        StartCoroutine(lala());
+        StartCoroutine(panelFitter());
     }
 
-    IEnumerator lala()
+    IEnumerator panelFitter()
     {
         yield return new WaitForEndOfFrame();
         AboutUsPanel.baseClipRegion = new Vector4(0, 0, BaseSprite.width - 12, BaseSprite.height * 0.84f);
         AboutUsPanel.GetComponent<UIScrollView>().ResetPosition();
         BaseInfoSprite.width = BaseSprite.width;
-        BaseInfoSprite.height = (int)(BaseSprite.height * 2);
+        BaseInfoSprite.height = BaseSprite.height * 2;
     }
 
     public void Close()

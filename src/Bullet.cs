@@ -35,12 +35,12 @@ public class Bullet : MonoBehaviour
     {
         StartCoroutine(bulletchanger(direction));
     }
-    private System.Collections.IEnumerator bulletchanger(float dicreciton = 0f)
+    private IEnumerator bulletchanger(float direction = 0f)
     {
         // The force is applied after the end of the frame, so a call made right after spawning
         // lands after Start has set the velocity.
         yield return new WaitForEndOfFrame();
-        GetComponent<Rigidbody2D>().AddForce(new Vector2(0f, dicreciton * 100f));
+        GetComponent<Rigidbody2D>().AddForce(new Vector2(0f, direction * 100f));
     }
     private void OnTriggerEnter2D(Collider2D coll)
     {

@@ -34,13 +34,13 @@ public class ConstructorWindow : MonoBehaviour
     public Text HeroNameLabel;
     public GameObject HeroRangLabel, HeroSpeedLabel, HeroHealthLabel;
 
-    GameObject HeroCurrentbject;
+    GameObject HeroCurrentObject;
     public GameObject HeroPivot;
 
     // weapons logic
     public int[] weaponsSelection; // weapons we already selected and stored, having no more then 3 items
     public int currentWeaponSelection;
-    GameObject HeroWeaponCurrentbject; // goble GO of an hero with weapon attached
+    GameObject HeroWeaponCurrentObject; // goble GO of an hero with weapon attached
 
     [Header("Weapons Settings")]
     public GameObject HeroWeaponPivot;
@@ -129,14 +129,14 @@ public class ConstructorWindow : MonoBehaviour
 
     public void OpenHeroView()
     {
-        StartCoroutine(waiter());
+        StartCoroutine(heroViewOpener());
     }
 
     /// <summary>
     /// Waits one frame, then loads the shared settings asset at "Missions/666" that the builder
     /// edits in place.
     /// </summary>
-    IEnumerator waiter()
+    IEnumerator heroViewOpener()
     {
         yield return new WaitForEndOfFrame();
         // This asset is written to directly, so choices persist on it between runs of the builder.
@@ -153,25 +153,25 @@ public class ConstructorWindow : MonoBehaviour
         HeroNameLabel.text = hero_name;
 
         HeroPreset = HeroObject;
-        float tmp1 = HeroObject.GetComponent<PlayerCharacter>().GetRang();
-        float tmp2 = HeroObject.GetComponent<PlayerCharacter>().GetMaxRang();
+        float rang = HeroObject.GetComponent<PlayerCharacter>().GetRang();
+        float maxRang = HeroObject.GetComponent<PlayerCharacter>().GetMaxRang();
 
-        float tmp3 = HeroObject.GetComponent<PlayerCharacter>().GetSpeed();
-        float tmp4 = HeroObject.GetComponent<PlayerCharacter>().GetHealth();
+        float speed = HeroObject.GetComponent<PlayerCharacter>().GetSpeed();
+        float health = HeroObject.GetComponent<PlayerCharacter>().GetHealth();
 
         HeroNameLabel.text = HeroObject.GetComponent<PlayerCharacter>().FunName;
 
-        HeroRangLabel.GetComponent<ProgressBar>().SetText("Уровень:   " + Mathf.Floor(tmp1));
+        HeroRangLabel.GetComponent<ProgressBar>().SetText("Уровень:   " + Mathf.Floor(rang));
         // Shows the fractional part of the rank as progress, e.g. rank 3.4 gives level 3 and bar
         // 0.4.
-        HeroRangLabel.GetComponent<ProgressBar>().setProgress(Mathf.Abs(tmp1 - Mathf.Floor(tmp1)) / 1f);
+        HeroRangLabel.GetComponent<ProgressBar>().setProgress(Mathf.Abs(rang - Mathf.Floor(rang)) / 1f);
 
-        HeroSpeedLabel.GetComponent<ProgressBar>().SetText("Скорость:   " + tmp3.ToString("N"));
+        HeroSpeedLabel.GetComponent<ProgressBar>().SetText("Скорость:   " + speed.ToString("N"));
         // Speed and health bars both use rank over max rank, not the speed or health values.
-        HeroSpeedLabel.GetComponent<ProgressBar>().setProgress(Mathf.Abs(tmp1 / tmp2));
+        HeroSpeedLabel.GetComponent<ProgressBar>().setProgress(Mathf.Abs(rang / maxRang));
 
-        HeroHealthLabel.GetComponent<ProgressBar>().SetText("Здоровь:  " + tmp4.ToString("N"));
-        HeroHealthLabel.GetComponent<ProgressBar>().setProgress(Mathf.Abs(tmp1 / tmp2));
+        HeroHealthLabel.GetComponent<ProgressBar>().SetText("Здоровь:  " + health.ToString("N"));
+        HeroHealthLabel.GetComponent<ProgressBar>().setProgress(Mathf.Abs(rang / maxRang));
 
     }
 
@@ -180,10 +180,10 @@ public class ConstructorWindow : MonoBehaviour
     /// </summary>
     public void ShowHero(GameObject heroObject)
     {
-        if (HeroCurrentbject != null)
-            Destroy(HeroCurrentbject);
+        if (HeroCurrentObject != null)
+            Destroy(HeroCurrentObject);
 
-        HeroCurrentbject = Instantiate(heroObject, HeroPivot.transform) as GameObject;
+        HeroCurrentObject = Instantiate(heroObject, HeroPivot.transform);
     }
 
     /// <summary>
@@ -191,7 +191,7 @@ public class ConstructorWindow : MonoBehaviour
     /// </summary>
     public void HeroOnClickNext()
     {
-        if (HeroCurrentbject == null)
+        if (HeroCurrentObject == null)
             return;
         currentSettings.Player = HeroPreset;
         OpenWeaponsView();
@@ -200,14 +200,14 @@ public class ConstructorWindow : MonoBehaviour
 
     void OpenWeaponsView()
     {
-        StartCoroutine(waiter2());
+        StartCoroutine(weaponsViewOpener());
 
     }
 
     /// <summary>
     /// Reallocates the weapon array each time the view opens, so earlier picks are dropped.
     /// </summary>
-    IEnumerator waiter2()
+    IEnumerator weaponsViewOpener()
     {
         yield return new WaitForEndOfFrame();
         weaponsSelection = new int[3];
@@ -219,11 +219,11 @@ public class ConstructorWindow : MonoBehaviour
 
     public void ShowWeaponWithHero()
     {
-        if (HeroWeaponCurrentbject != null)
-            Destroy(HeroWeaponCurrentbject);
+        if (HeroWeaponCurrentObject != null)
+            Destroy(HeroWeaponCurrentObject);
 
         // The weapon preview is a fresh copy of the chosen hero prefab.
-        HeroWeaponCurrentbject = Instantiate(HeroPreset, HeroWeaponPivot.transform) as GameObject;
+        HeroWeaponCurrentObject = Instantiate(HeroPreset, HeroWeaponPivot.transform);
 
         ClearWeaponSlots();
     }
@@ -248,7 +248,7 @@ public class ConstructorWindow : MonoBehaviour
     {
         Debug.Log("ConstructorWindow@ metod: OnClicWeapon(int weaponNumber)");
 
-        if (HeroWeaponCurrentbject != null)
+        if (HeroWeaponCurrentObject != null)
         {
             // Stops at three picks and ignores a weapon already chosen.
             if (currentWeaponSelection >= weaponsSelection.Length) return;
@@ -263,7 +263,7 @@ public class ConstructorWindow : MonoBehaviour
             RangeWeapon Selection = Resources.Load<RangeWeapon>("Guns/" + weaponNumber);
 
 
-            HeroWeaponCurrentbject.GetComponent<PlayerCharacter>().ChangeRangeWeapon(Selection);
+            HeroWeaponCurrentObject.GetComponent<PlayerCharacter>().ChangeRangeWeapon(Selection);
             switch (currentWeaponSelection)
             {
                 case 0:
@@ -414,16 +414,16 @@ public class ConstructorWindow : MonoBehaviour
         // Next needs at least one zombie since the last clear.
         if (!zombieChanged) return;
 
-        List<GameObject> loadtMe = new List<GameObject>();
+        List<GameObject> chosenZombies = new List<GameObject>();
 
         // Empty slots are dropped so the mission only gets chosen zombies.
         foreach (GameObject item in zombiesSelection)
         {
             if (item != null)
-                loadtMe.Add(item);
+                chosenZombies.Add(item);
         }
 
-        currentSettings.Zombies = loadtMe.ToArray();
+        currentSettings.Zombies = chosenZombies.ToArray();
 
         OpenBoostView();
     }

@@ -40,31 +40,31 @@ public class EquipWindow : MonoBehaviour {
     void SetSprites() {
         if (weaponMode)
         {
-            int tmp1 = PlayerDataHandler.GetPlayerActiveGun(0);
-            if (tmp1 != 0)
+            int gun1 = PlayerDataHandler.GetPlayerActiveGun(0);
+            if (gun1 != 0)
             {
                 // Other ids load "Guns/<id>" and show its gun sprite.
-                Obj1.sprite = ((RangeWeapon)Resources.Load("Guns/" + tmp1)).GunSprite;
+                Obj1.sprite = ((RangeWeapon)Resources.Load("Guns/" + gun1)).GunSprite;
             }
             else
             {
                 Obj1.sprite = PlusSignSprite;
             }
 
-            int tmp2 = PlayerDataHandler.GetPlayerActiveGun(1);
-            if (tmp2 != 0)
+            int gun2 = PlayerDataHandler.GetPlayerActiveGun(1);
+            if (gun2 != 0)
             {
-                Obj2.sprite = ((RangeWeapon)Resources.Load("Guns/" + tmp2)).GunSprite;
+                Obj2.sprite = ((RangeWeapon)Resources.Load("Guns/" + gun2)).GunSprite;
             }
             else
             {
                 Obj2.sprite = PlusSignSprite;
             }
 
-            int tmp3 = PlayerDataHandler.GetPlayerActiveGun(2);
-            if (tmp3 != 0)
+            int gun3 = PlayerDataHandler.GetPlayerActiveGun(2);
+            if (gun3 != 0)
             {
-                Obj3.sprite = ((RangeWeapon)Resources.Load("Guns/" + tmp3)).GunSprite;
+                Obj3.sprite = ((RangeWeapon)Resources.Load("Guns/" + gun3)).GunSprite;
             }
             else
             {
@@ -75,15 +75,15 @@ public class EquipWindow : MonoBehaviour {
         {
 
             // Boost ids index BoostSprites directly, so each stored id needs a matching entry.
-            int tmp1 = PlayerDataHandler.GetPlayerActiveBoost(0);
-            Obj1.sprite = BoostSprites[tmp1];
+            int boost1 = PlayerDataHandler.GetPlayerActiveBoost(0);
+            Obj1.sprite = BoostSprites[boost1];
 
 
-            int tmp2 = PlayerDataHandler.GetPlayerActiveBoost(1);
-            Obj2.sprite = BoostSprites[tmp2];
+            int boost2 = PlayerDataHandler.GetPlayerActiveBoost(1);
+            Obj2.sprite = BoostSprites[boost2];
 
-            int tmp3 = PlayerDataHandler.GetPlayerActiveBoost(2);
-            Obj3.sprite = BoostSprites[tmp3];
+            int boost3 = PlayerDataHandler.GetPlayerActiveBoost(2);
+            Obj3.sprite = BoostSprites[boost3];
 
         }
     }

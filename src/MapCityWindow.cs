@@ -80,7 +80,7 @@ public class MapCityWindow : MonoBehaviour
 		MissionObjects.Clear ();
 
 		// Stays 0 when nothing is opened, so the first mission is selected by default.
-		int currentOpeneddMission = 0;
+		int currentOpenedMission = 0;
 
 		// Later opened missions overwrite earlier ones, so the selection lands on the
 		// highest-index opened mission.
@@ -95,12 +95,12 @@ public class MapCityWindow : MonoBehaviour
 			// key; OnClickPlayGame also plays a completed one.
 			if (thisCityMissions[i].MissionOpened || PlayerPrefs.GetString(thisCityMissions [i].name + "_mission") == "Opened") 
 			{
-				currentOpeneddMission = i;
+				currentOpenedMission = i;
 			}
 		}
 		// Selecting here also applies the unselected shader to every other item through
 		// MissionClicked.
-		MissionObjects [currentOpeneddMission].OnClickMission ();
+		MissionObjects [currentOpenedMission].OnClickMission ();
 
 		RectTransform missionGridRect = MissionsGrid.GetComponent<RectTransform> ();
 

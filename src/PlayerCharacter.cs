@@ -127,7 +127,7 @@ public class PlayerCharacter : MonoBehaviour
     {
         return (int)(TotalHP * (1.0f + ((MaxRang / 100) * 2)));
     }
-    public void TryMoving(Vector2 movementVentor)
+    public void TryMoving(Vector2 movementVector)
     {
         if (playerRigidbody)
         {
@@ -144,11 +144,11 @@ public class PlayerCharacter : MonoBehaviour
             {
                 if(isMeele3rdAttack)
                 {
-                    if(movementVentor.y > 0)
+                    if(movementVector.y > 0)
                     {
                         RotationBodyGO.transform.rotation = Quaternion.Euler(0, 0, 0);
                     }
-                    else if(movementVentor.y < 0)
+                    else if(movementVector.y < 0)
                     {
                         RotationBodyGO.transform.rotation = Quaternion.Euler(0, 180, 0);
                     }
@@ -161,19 +161,19 @@ public class PlayerCharacter : MonoBehaviour
                 return;
             }
 
-            playerRigidbody.velocity = movementVentor * Speed;
+            playerRigidbody.velocity = movementVector * Speed;
             // Zero input keeps the current facing. Any other input faces right unless the
             // resulting x velocity is negative.
-            if (playerRigidbody.velocity.x >= 0 && movementVentor.magnitude > 0)
+            if (playerRigidbody.velocity.x >= 0 && movementVector.magnitude > 0)
             {
                 RotationBodyGO.transform.rotation = Quaternion.Euler(0, 0, 0);
             }
-            else if(movementVentor.magnitude > 0)
+            else if(movementVector.magnitude > 0)
             {
                 RotationBodyGO.transform.rotation = Quaternion.Euler(0, 180, 0);
             }
 
-            if(movementVentor.magnitude > 0)
+            if(movementVector.magnitude > 0)
             {
                 PlayAnimation(PlayerAnimation.Walk);
             }
@@ -845,7 +845,7 @@ public class PlayerCharacter : MonoBehaviour
     {
         // This heals a percentage of the scaled maximum, capped at TotalHP. For example, 25% of
         // 120 gives 30 HP.
-        int addHp = (int)(((float)TotalHP * (float)percents) / 100);
+        int addHp = (int)(((float)TotalHP * percents) / 100);
         HP += addHp;
         if (HP >= TotalHP)
         {

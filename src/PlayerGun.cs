@@ -99,14 +99,14 @@ public class PlayerGun : MonoBehaviour
                 break;
         }
 
-        GameObject bullet = Instantiate(CurrentWeapon.BulletObject, BattleController.Instance.Player.rangeWeaponVisual.transform.position + bulletDirectionDelta, Quaternion.Euler(Vector3.zero));
+        Instantiate(CurrentWeapon.BulletObject, BattleController.Instance.Player.rangeWeaponVisual.transform.position + bulletDirectionDelta, Quaternion.Euler(Vector3.zero));
 
         // The extra bullets spawn at the same point; any spread must come from the bullet prefabs
         // themselves.
         if (CurrentWeapon.use3Bullets)
         {
-            GameObject bullet2 = Instantiate(CurrentWeapon.BulletObject2, BattleController.Instance.Player.rangeWeaponVisual.transform.position + bulletDirectionDelta, Quaternion.Euler(Vector3.zero));
-            GameObject bullet3 = Instantiate(CurrentWeapon.BulletObject3, BattleController.Instance.Player.rangeWeaponVisual.transform.position + bulletDirectionDelta, Quaternion.Euler(Vector3.zero));
+            Instantiate(CurrentWeapon.BulletObject2, BattleController.Instance.Player.rangeWeaponVisual.transform.position + bulletDirectionDelta, Quaternion.Euler(Vector3.zero));
+            Instantiate(CurrentWeapon.BulletObject3, BattleController.Instance.Player.rangeWeaponVisual.transform.position + bulletDirectionDelta, Quaternion.Euler(Vector3.zero));
         }
 
     }
@@ -144,10 +144,10 @@ public class PlayerGun : MonoBehaviour
         // Run on BattleController so the cleanup and the delayed casing sound survive this object
         // being disabled.
         BattleController.Instance.StartCoroutine(BattleController.Instance.effectDestroyer(guilze, 3));
-        BattleController.Instance.StartCoroutine(guilzeSoud());
+        BattleController.Instance.StartCoroutine(guilzeSound());
     }
 
-    IEnumerator guilzeSoud()
+    IEnumerator guilzeSound()
     {
         yield return new WaitForSeconds(0.2f);
         SoundsController.Instance.PlaySound(Sounds.FallingCartridge);
@@ -159,16 +159,16 @@ public class PlayerGun : MonoBehaviour
             return;
 
         float xDirection = 1;
-        Quaternion falshRotation = Quaternion.Euler(0, 0, 0);
+        Quaternion flashRotation = Quaternion.Euler(0, 0, 0);
 
         if (!rightDirection)
         {
             xDirection = -1;
-            falshRotation = Quaternion.Euler(0, 180, 0);
+            flashRotation = Quaternion.Euler(0, 180, 0);
         }
 
         // Parented to the visible weapon sprite so the flash follows the gun while it lasts.
-        GameObject flash = Instantiate(CurrentWeapon.FlashObject, gameObject.transform.position + new Vector3(CurrentWeapon.FlashPositionX * xDirection, CurrentWeapon.FlashPositionY, 0), falshRotation, CurrentWeapon.WeaponHand == RangeWeaponHand.OneHanded ? BattleController.Instance.Player.RangeWeaponSpriteOneHand.transform : BattleController.Instance.Player.RangeWeaponSpriteTwoHans.transform);
+        GameObject flash = Instantiate(CurrentWeapon.FlashObject, gameObject.transform.position + new Vector3(CurrentWeapon.FlashPositionX * xDirection, CurrentWeapon.FlashPositionY, 0), flashRotation, CurrentWeapon.WeaponHand == RangeWeaponHand.OneHanded ? BattleController.Instance.Player.RangeWeaponSpriteOneHand.transform : BattleController.Instance.Player.RangeWeaponSpriteTwoHans.transform);
         // A FlashScale of 0 means unset and keeps the prefab's own scale.
         if (!CurrentWeapon.FlashScale.Equals(0))
             flash.transform.localScale = Vector3.one * CurrentWeapon.FlashScale;

@@ -57,8 +57,8 @@ public class Rocket : MonoBehaviour
         if (exploded) yield break;
         exploded = true;
         GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-        GameObject spashGo = Instantiate(SplasEffect);
-        spashGo.transform.position = transform.position;
+        GameObject splashGo = Instantiate(SplasEffect);
+        splashGo.transform.position = transform.position;
         Sprite.color = new Color(1, 1, 1, 0);
         Trace.SetActive(false);
 
@@ -77,7 +77,7 @@ public class Rocket : MonoBehaviour
         // destroyed.
         yield return new WaitForSeconds(0.9f);
 
-        Destroy(spashGo);
+        Destroy(splashGo);
         Destroy(gameObject);
     }
 
